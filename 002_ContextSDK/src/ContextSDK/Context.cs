@@ -3,14 +3,6 @@ using System.Data;
 using System.Threading.Tasks;
 using ContextSDK.Api;
 using ContextSDK.Api.Activities;
-using ContextSDK.Api.Messages;
-using ContextSDK.Api.Statistics;
-using ContextSDK.Api.Users;
-using ContextSDK.Model.Activity;
-using ContextSDK.Model.Api;
-using ContextSDK.Model.Api.Communications;
-using ContextSDK.Model.Api.Messages;
-using ContextSDK.Model.Api.Users;
 using ContextSDK.Model.Configuration;
 using ContextSDK.Model.Persistence;
 

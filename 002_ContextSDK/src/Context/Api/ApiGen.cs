@@ -8,10 +8,10 @@
 #pragma warning disable 8073 // Expression is always 'false'.
 #pragma warning disable 1587 // XML comment is not placed on a valid language element.
 
-using System = global::System;
-
 namespace Context.Api
 {
+    using System = global::System;
+
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "10.5.2.0 (Newtonsoft.Json v11.0.0.0)")]
     internal enum ResponseSmsModelStatus
     {

@@ -2,6 +2,7 @@ using System;
 using Context.Api;
 using System.Linq;
 using ContextSDK.Model;
+using MessageModel = ContextSDK.Model.MessageModel;
 
 
 namespace ContextSDK.Utils
@@ -17,7 +18,7 @@ namespace ContextSDK.Utils
         /// SMS and mail notifications use separate service enums with the same members, so each has
         /// its own mapper.
         /// </summary>
-        internal static Context.Api.NotificationSmsModelNotificationLinkTyp MapNotificationTypeForSms(NotificationLinkType notificationLinkType)
+        internal static Context.Api.NotificationSmsModelNotificationLinkTyp MapNotificationTypeForSms(this NotificationLinkType notificationLinkType)
         {
             switch (notificationLinkType)
             {
@@ -36,7 +37,7 @@ namespace ContextSDK.Utils
             }
         }
 
-        internal static Context.Api.NotificationMailModelNotificationLinkTyp MapNotificationTypeForEmail(NotificationLinkType notificationLinkType)
+        internal static Context.Api.NotificationMailModelNotificationLinkTyp MapNotificationTypeForEmail(this NotificationLinkType notificationLinkType)
         {
             switch (notificationLinkType)
             {
@@ -71,7 +72,7 @@ namespace ContextSDK.Utils
         /// Timestamps are copied as they are here, unlike the message mapper, which converts them
         /// from Unix milliseconds.
         /// </summary>
-        internal static FileMetaData Map(ResponseFileModel result)
+        internal static FileMetaData Map(this ResponseFileModel result)
         {
             return new FileMetaData
             {
@@ -104,7 +105,7 @@ namespace ContextSDK.Utils
         /// <summary>
         /// Chunks must not be null, because Select is called on it directly.
         /// </summary>
-        internal static FileChunksMetaData Map(ResponseChunkModel chunks)
+        internal static FileChunksMetaData Map(this ResponseChunkModel chunks)
         {
             return new FileChunksMetaData
             {
@@ -117,7 +118,7 @@ namespace ContextSDK.Utils
         /// <summary>
         /// Only the TPL001 and TPL002 templates are mapped; any other value throws.
         /// </summary>
-        internal static NotificationMailModelMailTemplateTyp Map(EmailNotificationTemplateType notificationLinkType)
+        internal static NotificationMailModelMailTemplateTyp Map(this EmailNotificationTemplateType notificationLinkType)
         {
             switch (notificationLinkType)
             {
@@ -135,7 +136,7 @@ namespace ContextSDK.Utils
         /// DeletedTsp always goes through the non-nullable conversion, so a zero value becomes the
         /// epoch in local time rather than an empty date.
         /// </summary>
-        internal static MessageModel Map(ResponseMessageModel model)
+        internal static MessageModel Map(this ResponseMessageModel model)
         {
             return new MessageModel
             {
@@ -163,7 +164,7 @@ namespace ContextSDK.Utils
         /// while Local or Unspecified values are treated as local time. The same wall-clock value
         /// can therefore give different milliseconds depending on its Kind.
         /// </summary>
-        internal static long Map(DateTime dateTime)
+        internal static long Map(this DateTime dateTime)
         {
             DateTimeOffset dateTimeOffset = dateTime;
             return dateTimeOffset.ToUnixTimeMilliseconds();
@@ -223,7 +224,7 @@ namespace ContextSDK.Utils
         /// Converts in the opposite direction, from the public role to the value the communication
         /// model sends.
         /// </summary>
-        internal static CommunicationModelAllowedToInvite Map(CommunicationInvitationRole type)
+        internal static CommunicationModelAllowedToInvite Map(this CommunicationInvitationRole type)
         {
             switch (type)
             {
@@ -264,7 +265,7 @@ namespace ContextSDK.Utils
             }
         }
 
-        internal static ParticipantModelRole? Map(ParticipantRole? type)
+        internal static ParticipantModelRole? Map(this ParticipantRole? type)
         {
             if (!type.HasValue)
                 return null;
@@ -382,7 +383,7 @@ namespace ContextSDK.Utils
         /// <summary>
         /// Non-nullable version used when creating participants; NONE is passed through unchanged.
         /// </summary>
-        internal static ParticipantModelCountry Map(ParticipantCountry type)
+        internal static ParticipantModelCountry Map(this ParticipantCountry type)
         {
             switch (type)
             {
@@ -476,7 +477,7 @@ namespace ContextSDK.Utils
             }
         }
 
-        internal static ParticipantModelLanguage Map(ParticipantLanguage type)
+        internal static ParticipantModelLanguage Map(this ParticipantLanguage type)
         {
             switch (type)
             {
@@ -532,7 +533,7 @@ namespace ContextSDK.Utils
         /// Status values outside ONLINE, OFFLINE and MAINTENANCE throw instead of being mapped to a
         /// fallback.
         /// </summary>
-        internal static ApiStatusType Map(ResponseStatusModelStatus type)
+        internal static ApiStatusType Map(this ResponseStatusModelStatus type)
         {
             switch (type)
             {
@@ -551,7 +552,7 @@ namespace ContextSDK.Utils
         /// <summary>
         /// Retention fields are copied without timestamp conversion.
         /// </summary>
-        internal static EndOfLifeTimeModel Map(ResponseEndOfLifeTime model)
+        internal static EndOfLifeTimeModel Map(this ResponseEndOfLifeTime model)
         {
             return new EndOfLifeTimeModel
             {

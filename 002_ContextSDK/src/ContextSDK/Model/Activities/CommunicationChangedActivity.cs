@@ -1,0 +1,7 @@
+namespace ContextSDK.Model.Activities
+{
+    public class CommunicationChangedActivity : CommunicationActivityBase
+    {
+        public override ActivityType ActivityType => ActivityType.CommunicationChanged;
+    }
+}

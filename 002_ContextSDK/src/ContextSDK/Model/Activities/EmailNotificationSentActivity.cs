@@ -1,0 +1,11 @@
+namespace ContextSDK.Model.Activities
+{
+    public class EmailNotificationSentActivity : ActivityBase
+    {
+        public string NotifiedParticipantGuId { get; set; }
+        public string Text { get; set; }
+        public string Status { get; set; }
+
+        public override ActivityType ActivityType => ActivityType.EmailNotificationSent;
+    }
+}

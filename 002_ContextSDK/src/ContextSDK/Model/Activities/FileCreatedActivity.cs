@@ -1,0 +1,7 @@
+namespace ContextSDK.Model.Activities
+{
+    public class FileCreatedActivity : FileActivityBase
+    {
+        public override ActivityType ActivityType => ActivityType.FileCreated;
+    }
+}

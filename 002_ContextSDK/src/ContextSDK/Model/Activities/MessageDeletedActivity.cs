@@ -1,0 +1,7 @@
+namespace ContextSDK.Model.Activities
+{
+    public class MessageDeletedActivity : MessageActivityBase
+    {
+        public override ActivityType ActivityType => ActivityType.MessageDeleted;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ContextSDK.Model.Activities
+{
+    public class ParticipantLeftActivity : ParticipantActivityBase
+    {
+        public override ActivityType ActivityType => ActivityType.ParticipantLeft;
+    }
+}
