@@ -318,9 +318,9 @@ namespace WelleVo
                 Guid userGuid = await context.LoginAsync(strUser, strPassword);
                 
                 ParticipantRole? cuurParticipantRole = (await context.GetParticipantAsync(userGuid)).Role;
-                // Searching requires the logged-in account to have the ADMIN role. A null role
-                // also counts as not admin.
-                if (cuurParticipantRole != ParticipantRole.ADMIN)
+                // Searching requires the logged-in account to have the Member role. A null role
+                // also counts as not a member.
+                if (cuurParticipantRole != ParticipantRole.Member)
                 {
                     System.Windows.Forms.MessageBox.Show(GlobalSetting.GetProperty("ER_SEARCH_PERMISSION"), GlobalSetting.GetProperty("TX_CONTEXT_ADDIN"));
                     return null;
@@ -332,18 +332,18 @@ namespace WelleVo
                 if (bSearchByUser && Username.Length > 0)
                 {
                     parts = await context.FindParticipantAsync(Username, null, null);
-                    if (parts.Result == FindParticipantResultType.OneUserFound)
+                    if (parts.Result == FindParticipantResultType.UniqueHit)
                     {
                         ParticipantModel part = await context.GetParticipantAsync(parts.ParticipantGuId);
                         return part;
                     }
 
-                    if (parts.Result == FindParticipantResultType.MoreUsersFound)
+                    if (parts.Result == FindParticipantResultType.MultipleHits)
                     {
                         System.Windows.Forms.MessageBox.Show(GlobalSetting.GetProperty("ER_MORE_USERS_FOUND"), GlobalSetting.GetProperty("TX_CONTEXT_ADDIN"));
                     }
 
-                    if (parts.Result == FindParticipantResultType.NoUserFound)
+                    if (parts.Result == FindParticipantResultType.NotFound)
                     {
                         System.Windows.Forms.MessageBox.Show(GlobalSetting.GetProperty("ER_USER_NOT_FOUND"), GlobalSetting.GetProperty("TX_CONTEXT_ADDIN"));
                     }
@@ -354,18 +354,18 @@ namespace WelleVo
                     // E-mail and phone are both passed, and either may be empty here if the caller
                     // skipped its checks.
                     parts = await context.FindParticipantAsync(null, EMail, strPhoneNumer);
-                    if (parts.Result == FindParticipantResultType.MoreUsersFound)
+                    if (parts.Result == FindParticipantResultType.MultipleHits)
                     {
                         System.Windows.Forms.MessageBox.Show(GlobalSetting.GetProperty("ER_MORE_USERS_FOUND"), GlobalSetting.GetProperty("TX_CONTEXT_ADDIN"));
                     }
 
-                    if (parts.Result == FindParticipantResultType.OneUserFound)
+                    if (parts.Result == FindParticipantResultType.UniqueHit)
                     {
                         ParticipantModel part = await context.GetParticipantAsync(parts.ParticipantGuId);
                         return part;
                     }
 
-                    if (parts.Result == FindParticipantResultType.NoUserFound)
+                    if (parts.Result == FindParticipantResultType.NotFound)
                     {
                         System.Windows.Forms.MessageBox.Show(GlobalSetting.GetProperty("ER_USER_NOT_FOUND"), GlobalSetting.GetProperty("TX_CONTEXT_ADDIN"));
                     }

@@ -3,7 +3,7 @@ using ContextSDK.Crypto;
 using ContextSDK.Model;
 using ContextSDK.Model.Activities;
 using ContextSDK.Model.Configuration;
-using com.google.i18n.phonenumbers;
+using PhoneNumbers;
 using HtmlAgilityPack;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Office.Interop.Outlook;
@@ -29,7 +29,7 @@ namespace WelleVo
         public static Guid LastComGUID = Guid.Empty;
         public static Guid LastMsgGUID = Guid.Empty;
 
-        private static Context<MyUser, MyCommunication, MyMessage> context;
+        private static ContextSDK.Context<MyUser, MyCommunication, MyMessage> context;
 
         public static void ChangeMailToContextMail(MailItem mi, HtmlNode OldMessages, Guid OldComGUID, string To)
         {
@@ -124,7 +124,7 @@ namespace WelleVo
                 DownloadPath = ""
             };
 
-            context = new Context<MyUser, MyCommunication, MyMessage>(activityPersistence, configuration);
+            context = new ContextSDK.Context<MyUser, MyCommunication, MyMessage>(activityPersistence, configuration);
 
             var guid = await context.LoginAsync(username, password);
             await context.GetParticipantAsync(guid);
@@ -142,7 +142,7 @@ namespace WelleVo
 
             var result = await context.CreateParticipantAsync(participant);
 
-            if (result.Result != CreateParticipantResultType.NoError)
+            if (result.Result != CreateParticipantResultType.Success)
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.MessageBox.Show(
@@ -279,7 +279,7 @@ namespace WelleVo
                 DownloadPath = downloadLocation
             };
 
-            context = new Context<MyUser, MyCommunication, MyMessage>(activityPersistence, configuration);
+            context = new ContextSDK.Context<MyUser, MyCommunication, MyMessage>(activityPersistence, configuration);
             activityPersistence.SetLastRefreshTimestamp(
                 new DateTimeOffset(DateTime.Now).ToUnixTimeMilliseconds());
 
@@ -299,7 +299,7 @@ namespace WelleVo
             var user = await context.GetParticipantAsync(guid);
             var status = await context.GetApiStatusAsync();
             var keys = await context.GetGeneratedPasswordAsync();
-            var stats = await context.GetStatisticsAsync(DateTime.Now.AddDays(-1), DateTime.Now);
+            var stats = await context.GetStatisticsAsync(DateTime.Now.AddDays(-1), DateTime.Now, false);
 
             if (communicationGuid != Guid.Empty)
                 try
@@ -338,7 +338,7 @@ namespace WelleVo
                     Description = "",
                     LifeTime = Settings.Default.MessageLifetime,
                     ReadOnly = false,
-                    InvitationsAllowed = CommunicationInvitationRole.Anyone
+                    InvitationsAllowed = CommunicationInvitationRole.All
                 };
 
                 var comresult = await context.CreateCommunicationAsync(createComModel);
@@ -441,7 +441,7 @@ namespace WelleVo
 
                 // notify user
                 await context.NotifyByEmailAsync(communicationGuid, createdParticipantGuid, participant.Email, "test",
-                    EmailNotificationTemplateType.Default, NotificationLinkType.Login);
+                    EmailNotificationTemplateType.TPL001, NotificationLinkType.CommunicationLink);
 
                 foundParticipiant = null;
             }
@@ -501,7 +501,7 @@ namespace WelleVo
             var messagesInCommunication =
                 await context.GetMessagesInCommunicationAsync(com.CommunicationGuId);
 
-            var activitiesInCommunication = await context.GetActivitiesForCommunicationAsync(com.CommunicationGuId);
+            var activitiesInCommunication = await context.GetActivitiesForCommunicationAsync(com.CommunicationGuId, null);
 
             LogWriterClass.LogWrite("1");
 
@@ -525,7 +525,7 @@ namespace WelleVo
                 {
                     if (activitiesInCommunication != null && activitiesInCommunication.Count > 0)
                         foundActivity = activitiesInCommunication.Where(a => a != null &&
-                                                                             a.ActivityType == ActivityType.Message &&
+                                                                             a.ActivityType == ActivityType.MessageCreated &&
                                                                              a.ResourceGuId == messageGUID).FirstOrDefault();
                 }
                 catch (Exception ex)
@@ -756,7 +756,7 @@ namespace WelleVo
 
             var entryID = fm.EntryID;
 
-            Marshal.ReleaseComObject(fm);
+            ReleaseComObjects(fm);
 
             var newMailItem =
                 oApp.GetNamespace("MAPI").GetItemFromID(entryID);
@@ -899,7 +899,7 @@ namespace WelleVo
                 };
 
                 LogWriterClass.LogWrite("7");
-                context = new Context<MyUser, MyCommunication, MyMessage>(activityPersistence, configuration);
+                context = new ContextSDK.Context<MyUser, MyCommunication, MyMessage>(activityPersistence, configuration);
                 activityPersistence.SetLastRefreshTimestamp(
                     new DateTimeOffset(DateTime.Now).ToUnixTimeMilliseconds());
 
@@ -955,11 +955,11 @@ namespace WelleVo
 
             if (strPhoneNumber.Trim().Length == 0) return "";
 
-            var phoneUtil = PhoneNumberUtil.getInstance();
+            var phoneUtil = PhoneNumberUtil.GetInstance();
 
-            var number = phoneUtil.parse(strPhoneNumber, "AT");
+            var number = phoneUtil.Parse(strPhoneNumber, "AT");
 
-            strPhoneNumber = phoneUtil.format(number, PhoneNumberUtil.PhoneNumberFormat.INTERNATIONAL);
+            strPhoneNumber = phoneUtil.Format(number, PhoneNumberFormat.INTERNATIONAL);
 
             strPhoneNumber = strPhoneNumber.Replace("+", "00");
 
@@ -1160,7 +1160,7 @@ namespace WelleVo
 
             var entryID = en.EntryID;
 
-            Marshal.ReleaseComObject(en);
+            ReleaseComObjects(en);
 
             var newMailItem = Globals.ThisAddIn.Application.GetNamespace("MAPI")
                 .GetItemFromID(entryID);
@@ -1241,7 +1241,7 @@ namespace WelleVo
         public static void ReleaseComObjects(params object[] objs)
         {
             for (var i = 0; i < objs.Length; i++)
-                if (objs[i] != null)
+                if (objs[i] != null && Marshal.IsComObject(objs[i]))
                     Marshal.ReleaseComObject(objs[i]);
         }
 

@@ -12,7 +12,6 @@ using System.IO;
 using System.Data;
 using WelleVo.Context;
 using HtmlAgilityPack;
-using libphonenumber;
 using ContextSDK.Model;
 
 namespace WelleVo

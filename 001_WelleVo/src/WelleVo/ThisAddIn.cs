@@ -353,6 +353,44 @@ namespace WelleVo
             return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
         }
 
+        private void ThisAddIn_Startup(object sender, EventArgs e)
+        {
+            GlobalSetting.UserSettingPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WelleVo");
+            System.IO.Directory.CreateDirectory(GlobalSetting.UserSettingPath);
+            // The logos are embedded into mails from these files (MailHandling.attachEmbeddedImage).
+            Properties.Resources.Logo3.Save(System.IO.Path.Combine(GlobalSetting.UserSettingPath, "Logo3.png"), System.Drawing.Imaging.ImageFormat.Png);
+            Properties.Resources.Logo7.Save(System.IO.Path.Combine(GlobalSetting.UserSettingPath, "Logo7.png"), System.Drawing.Imaging.ImageFormat.Png);
+            Properties.Resources.Logo8.Save(System.IO.Path.Combine(GlobalSetting.UserSettingPath, "Logo8.png"), System.Drawing.Imaging.ImageFormat.Png);
+            assemblyInfo = Assembly.GetExecutingAssembly();
+            GlobalSetting.SyncData.LoadFromCSVFile();
+            GlobalSetting.setPath();
+
+            Application.ItemSend += Application_ItemSend;
+            Application.NewMail += Application_NewMail;
+            Application.Session.Stores.StoreAdd += Stores_StoreAdd1;
+            Application.ItemLoad += (object Item) =>
+            {
+                // A reply to a loaded mail continues its communication.
+                MailItem mailItem = Item as MailItem;
+                if (mailItem != null)
+                {
+                    ((ItemEvents_10_Event)mailItem).Reply += (object Response, ref bool Cancel) => Reply(Response, false);
+                    ((ItemEvents_10_Event)mailItem).ReplyAll += (object Response, ref bool Cancel) => Reply(Response, true);
+                }
+            };
+            Application.Inspectors.NewInspector += (Inspector Inspector) => ((InspectorEvents_10_Event)Inspector).Activate += ThisAddIn_Activate;
+            AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
+            System.Net.ServicePointManager.ServerCertificateValidationCallback += AcceptAllCertifications;
+
+            tmrSync.Tick += TmrSync_Tick;
+            if (Properties.Settings.Default.EnableSync)
+            {
+                tmrSync.Interval = Properties.Settings.Default.SyncEveryMinute * 60 * 1000;
+                tmrSync.Start();
+                GlobalSetting.NextSync = DateTime.Now.AddMilliseconds(tmrSync.Interval);
+            }
+        }
+
         private void ThisAddIn_Shutdown(object sender, EventArgs e)
         {
         }
