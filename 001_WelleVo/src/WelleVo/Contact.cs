@@ -47,9 +47,6 @@ namespace WelleVo
             pnlMain.Controls.Add(contOutlookContact);
             pnlMain.Controls.Add(contactNewContextUser);
 
-            // The dialog always opens on the search panel.
-            contSearch.Show();
-
             this.contact = contact;
 
             contOutlookContact.bttOK.Click += new EventHandler(contOutlookContactbttOK_Click);
@@ -483,7 +480,10 @@ namespace WelleVo
 
         private void Contact_Load(object sender, EventArgs e)
         {
-
+            // The dialog always opens on the search panel. Shown here rather than in the
+            // constructor: Mono disables every form visible when a modal dialog opens, the
+            // embedded panels included.
+            contSearch.Show();
         }
 
         private void bttNewContextUser_Click(object sender, EventArgs e)
