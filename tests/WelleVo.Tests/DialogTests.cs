@@ -89,7 +89,8 @@ namespace WelleVo.Tests
             Press(setting, "bttSelectINFolder");
             Assert.Equal(drafts.FullFolderPath, Text(setting, "txbINfolder"));
             Press(setting, "bttSync");
-            fx.Ui(() => Find<ComboBox>(setting, "cmbSyncEvery").SelectedIndex = 4);
+            // The saved interval (60 minutes) is preselected, so saving without touching it keeps it.
+            Assert.Equal(4, fx.Ui(() => Find<ComboBox>(setting, "cmbSyncEvery").SelectedIndex));
             Press(setting, "bttMessage");
             fx.Ui(() => Find<ComboBox>(setting, "cmbLifetime").SelectedIndex = 6);
             Press(setting, "txbSMS");

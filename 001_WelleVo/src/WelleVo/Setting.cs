@@ -115,9 +115,9 @@ namespace WelleVo
             frmSync.cmbSyncEvery.DataSource = dt;
             frmSync.cmbSyncEvery.DisplayMember = "Name";
             frmSync.cmbSyncEvery.ValueMember = "Value";
-            // The saved minutes are matched against the Value column. A value not in the list
-            // leaves no matching entry.
-            frmSync.cmbSyncEvery.SelectedValue = Properties.Settings.Default.SyncEveryMinute;
+            // The saved minutes are matched, as text, against the Value column (Mono compares
+            // without converting). A value not in the list leaves no matching entry.
+            frmSync.cmbSyncEvery.SelectedValue = Properties.Settings.Default.SyncEveryMinute.ToString();
 
             dt = new DataTable();
             dt.Columns.Add("Name");
@@ -148,7 +148,7 @@ namespace WelleVo
             frmMessage.cmbLifetime.DataSource = dt;
             frmMessage.cmbLifetime.DisplayMember = "Name";
             frmMessage.cmbLifetime.ValueMember = "Value";
-            frmMessage.cmbLifetime.SelectedValue = Properties.Settings.Default.MessageLifetime;
+            frmMessage.cmbLifetime.SelectedValue = Properties.Settings.Default.MessageLifetime.ToString();
 
             // Any date with a year up to 2000 counts as "never" and covers the default DateTime
             // (year 1). In that case the labels keep their designer text.
