@@ -148,13 +148,12 @@ namespace WelleVo.Tests
             fx.WaitFor(() => Find<TextBox>(dialog, "txbContactUserID").Text == "bob.member", "bob found by user name");
             Press(dialog, "bttOK");
 
-            fx.WaitFor(() => !dialog.Visible, "the dialog to close");
+            fx.WaitFor(() => Find<TextBox>(region, "txbContextUserID").Text == "BOB.MEMBER", "the region to reload after the dialog");
             fx.Ui(() =>
             {
                 Assert.Equal(("Bob Member", "bob@example.test"), (contact.FullName, contact.Email1Address));
                 Assert.Equal("BOB.MEMBER", UserProperty(contact, "ContextUserID"));
                 Assert.Equal(guid.ToUpper(), UserProperty(contact, "ContextUserGUID"));
-                Assert.Equal("BOB.MEMBER", Find<TextBox>(region, "txbContextUserID").Text);
             });
             Assert.Empty(fx.TakeMessages());
         }
