@@ -204,7 +204,7 @@ namespace WelleVo.Tests
             var ends = Count(ReadLog("log.txt"), ":99-");
             Click("bttSync");
             WaitFor(() => Count(ReadLog("log.txt"), ":99-") > ends, "the end of the sync");
-            for (int length = -1, quiet = 0; quiet < 4; Thread.Sleep(150))
+            for (int length = -1, quiet = 0; quiet < 8; Thread.Sleep(250))
             {
                 var now = ReadLog("log.txt").Length;
                 quiet = now == length ? quiet + 1 : 0;
