@@ -66,8 +66,8 @@ namespace ContextSdkExample
                         if (!message.IsFile) continue;
                         var target = Path.Combine(configuration.DownloadPath, message.Guid.ToString());
                         await context.DownloadFileChunkedAsync(communication.Guid, message.Guid, target);
-                        var same = file != null && File.ReadAllBytes(target).SequenceEqual(File.ReadAllBytes(file));
-                        Console.WriteLine($"    downloaded to {target}" + (file != null ? same ? " (identical to the sent file)" : " (differs from the sent file)" : ""));
+                        var same = File.ReadAllBytes(target).SequenceEqual(File.ReadAllBytes(file));
+                        Console.WriteLine($"    downloaded to {target} ({(same ? "identical to" : "differs from")} the sent file)");
                     }
                 }
             }

@@ -7,8 +7,7 @@ cd "$(dirname "$0")/../.."
 dotnet build -v q -nologo stubs/ContextServer
 dotnet build -v q -nologo examples/OutlookHost
 log="${TMPDIR:-/tmp}/ContextServer.log"
-dotnet stubs/ContextServer/bin/Debug/net10.0/ContextServer.dll --urls http://127.0.0.1:5080 \
-    --seed stubs/ContextServer/seed.json >"$log" 2>&1 &
+dotnet stubs/ContextServer/bin/Debug/net10.0/ContextServer.dll --urls http://127.0.0.1:5080 >"$log" 2>&1 &
 server=$!
 trap 'kill $server' EXIT
 until grep -q "listening" "$log"; do

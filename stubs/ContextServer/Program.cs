@@ -5,12 +5,10 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json.Serialization;
 using ContextServer;
-using Microsoft.AspNetCore.Hosting.Server;
-using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http.Json;
 
 var builder = WebApplication.CreateBuilder(args);
-var port = new Uri((builder.Configuration["urls"] ?? "http://127.0.0.1:5099").Split(';')[0].Replace("*", "localhost").Replace("+", "localhost")).Port;
+var port = new Uri(builder.Configuration["urls"] ?? "http://127.0.0.1:5099").Port;
 builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
 builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
 builder.Services.Configure<JsonOptions>(o => o.SerializerOptions.DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull);
@@ -26,6 +24,13 @@ IResult Ok(string message) => Results.Json(new { status = "OK", message });
 Participant Me(HttpContext ctx) => (Participant)ctx.Items["me"]!;
 string BaseUrl(HttpContext ctx) => $"{ctx.Request.Scheme}://{ctx.Request.Host}";
 IResult Gone() => Error(410, "Ressource gelöscht");
+
+// Hands a notification to the outbox and records it in the feed.
+void Notify(string activity, string channel, string to, string text, string link, Participant me, Communication c, Participant p)
+{
+    Store.Send(channel, to, text, link);
+    store.Append(activity, me, c.Id, p.Id, Guid.Empty, new() { ["notifiedParticipantGuId"] = p.Id.ToString(), ["text"] = text, ["status"] = "SENT" });
+}
 
 // A created communication the caller takes part in (or, with reserved, one whose id the caller reserved).
 IResult? Access(Guid id, Participant me, out Communication c, bool reserved = false)
@@ -178,8 +183,7 @@ app.MapPost("/notifications/mail", (MailBody body, HttpContext ctx) =>
     var to = string.IsNullOrWhiteSpace(body.Email) ? p.Email : body.Email;
     if (string.IsNullOrWhiteSpace(to)) return Error(400, "The participant has no e-mail address");
     var text = body.MailText ?? "";
-    Store.Send("MAIL " + body.MailTemplateTyp, to, text, Link(ctx, body.NotificationLinkTyp, c, p));
-    store.Append("NotificationMail", me, c.Id, p.Id, Guid.Empty, new() { ["notifiedParticipantGuId"] = p.Id.ToString(), ["text"] = text, ["status"] = "SENT" });
+    Notify("NotificationMail", "MAIL " + body.MailTemplateTyp, to, text, Link(ctx, body.NotificationLinkTyp, c, p), me, c, p);
     return Ok("Mail sent");
 });
 
@@ -191,8 +195,7 @@ app.MapPost("/notifications/sms", (SmsNotificationBody body, HttpContext ctx) =>
     if (!Store.LinkTypes.Contains(body.NotificationLinkTyp)) return Error(400, "Unknown link type");
     if (Store.FormatPhone(p.MobilePhone) is not { } to) return Error(400, "The participant has no valid mobile phone number");
     var text = body.SmsText ?? "";
-    Store.Send("SMS", to, text, Link(ctx, body.NotificationLinkTyp, c, p));
-    store.Append("NotificationSms", me, c.Id, p.Id, Guid.Empty, new() { ["notifiedParticipantGuId"] = p.Id.ToString(), ["text"] = text, ["status"] = "SENT" });
+    Notify("NotificationSms", "SMS", to, text, Link(ctx, body.NotificationLinkTyp, c, p), me, c, p);
     return Ok("SMS sent");
 });
 
@@ -243,7 +246,7 @@ app.MapPost("/communications", (CommunicationBody body, HttpContext ctx) =>
 app.MapGet("/communications/ids", (HttpContext ctx) =>
     Results.Json(new { guIds = store.CommunicationsOf(Me(ctx)).Where(c => !c.Deleted).Select(c => c.Id) }));
 
-app.MapMethods("/communications/{id:guid}", new[] { "PATCH" }, (Guid id, CommunicationBody body, HttpContext ctx) =>
+app.MapPatch("/communications/{id:guid}", (Guid id, CommunicationBody body, HttpContext ctx) =>
 {
     var me = Me(ctx);
     if (Access(id, me, out var c) is { } error) return error;
@@ -485,7 +488,7 @@ app.MapGet("/participants/find", (string? username, string? email, string? phone
 app.MapGet("/participants/{id:guid}", (Guid id) =>
     store.Participants.TryGetValue(id, out var p) ? Results.Json(p.ToJson()) : Error(404, "Participant not found"));
 
-app.MapMethods("/participants/{id:guid}", new[] { "PATCH" }, (Guid id, Participant update, HttpContext ctx) =>
+app.MapPatch("/participants/{id:guid}", (Guid id, Participant update, HttpContext ctx) =>
 {
     if (!store.Participants.TryGetValue(id, out var p)) return Error(404, "Participant not found");
     if (p != Me(ctx)) return Error(403, "Participants can only change themselves");
@@ -531,9 +534,7 @@ app.MapPost("/communications/{id:guid}/participants/{participantId:guid}", (Guid
     store.Append("ParticipantJoined", me, c.Id, p.Id, Guid.Empty, Store.ParticipantFields(p));
     if (notify == 1 && !string.IsNullOrWhiteSpace(p.Email))
     {
-        var text = $"{me.Name} added you to a communication";
-        Store.Send("MAIL", p.Email, text, Link(ctx, "CommunicationLink", c, p));
-        store.Append("NotificationMail", me, c.Id, p.Id, Guid.Empty, new() { ["notifiedParticipantGuId"] = p.Id.ToString(), ["text"] = text, ["status"] = "SENT" });
+        Notify("NotificationMail", "MAIL", p.Email, $"{me.Name} added you to a communication", Link(ctx, "CommunicationLink", c, p), me, c, p);
     }
     return Ok("Participant added");
 });
@@ -552,8 +553,6 @@ app.MapDelete("/communications/{id:guid}/participants/{participantId:guid}", (Gu
 
 app.MapFallback((HttpContext ctx) => Error(404, $"No such resource: {ctx.Request.Method} {ctx.Request.Path}"));
 
-app.Lifetime.ApplicationStarted.Register(() =>
-    Console.WriteLine("ContextServer listening on " + string.Join(", ", app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()!.Addresses)));
 app.Run();
 
 record TokenBody(string? Username, string? Password);

@@ -1,8 +1,8 @@
 // Stand-in for Windows CNG's System.Security.Cryptography.RSACng, which Mono lacks (its
 // constructor throws NotImplementedException, and Mono's RSACryptoServiceProvider refuses
 // OAEP-SHA256). ContextSDK.csproj compiles this file only when not building on Windows; the
-// type then takes the place of the framework's (warning CS0436). The key and the padding work are
-// handed to BouncyCastle.
+// type then takes the place of the framework's (warning CS0436). Only what ContextApi calls: key
+// generation, public-key export and OAEP-SHA256 decryption, handed to BouncyCastle.
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Digests;
 using Org.BouncyCastle.Crypto.Encodings;
@@ -13,9 +13,9 @@ using Org.BouncyCastle.Security;
 
 namespace System.Security.Cryptography
 {
-    public sealed class RSACng : RSA
+    internal sealed class RSACng : RSA
     {
-        private AsymmetricCipherKeyPair _keyPair;
+        private readonly AsymmetricCipherKeyPair _keyPair;
 
         public RSACng(int keySize)
         {
@@ -26,42 +26,24 @@ namespace System.Security.Cryptography
             LegalKeySizesValue = new[] { new KeySizes(512, 16384, 8) };
         }
 
+        /// <summary>The public key only (RsaHelper exports it as PEM for the service).</summary>
         public override RSAParameters ExportParameters(bool includePrivateParameters)
         {
-            return includePrivateParameters
-                ? DotNetUtilities.ToRSAParameters((RsaPrivateCrtKeyParameters) _keyPair.Private)
-                : DotNetUtilities.ToRSAParameters((RsaKeyParameters) _keyPair.Public);
+            return DotNetUtilities.ToRSAParameters((RsaKeyParameters) _keyPair.Public);
         }
 
         public override void ImportParameters(RSAParameters parameters)
         {
-            var keyPair = DotNetUtilities.GetRsaKeyPair(parameters);
-            _keyPair = keyPair;
-            KeySizeValue = parameters.Modulus.Length * 8;
+            throw new NotSupportedException();
         }
 
-        public override byte[] Encrypt(byte[] data, RSAEncryptionPadding padding)
-        {
-            return Process(true, _keyPair.Public, data, padding);
-        }
-
+        /// <summary>Decrypts a shared key that the service encrypted for the public key (OAEP-SHA256 only).</summary>
         public override byte[] Decrypt(byte[] data, RSAEncryptionPadding padding)
         {
-            return Process(false, _keyPair.Private, data, padding);
-        }
-
-        private static byte[] Process(bool encrypt, ICipherParameters key, byte[] data, RSAEncryptionPadding padding)
-        {
-            IAsymmetricBlockCipher cipher;
-            if (padding == RSAEncryptionPadding.Pkcs1)
-                cipher = new Pkcs1Encoding(new RsaEngine());
-            else if (padding == RSAEncryptionPadding.OaepSHA1)
-                cipher = new OaepEncoding(new RsaEngine());
-            else if (padding == RSAEncryptionPadding.OaepSHA256)
-                cipher = new OaepEncoding(new RsaEngine(), new Sha256Digest(), new Sha256Digest(), null);
-            else
+            if (padding != RSAEncryptionPadding.OaepSHA256)
                 throw new CryptographicException("Padding not supported: " + padding);
-            cipher.Init(encrypt, key);
+            var cipher = new OaepEncoding(new RsaEngine(), new Sha256Digest(), new Sha256Digest(), null);
+            cipher.Init(false, _keyPair.Private);
             return cipher.ProcessBlock(data, 0, data.Length);
         }
     }

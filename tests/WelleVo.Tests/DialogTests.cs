@@ -96,6 +96,8 @@ namespace WelleVo.Tests
             Press(setting, "txbSMS");
             SetText(setting, "txbSMSSignature", "Bob's office");
 
+            var timer = (Timer)typeof(ThisAddIn).GetField("tmrSync", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fx.AddIn);
+            fx.Ui(() => timer.Stop());
             Press(setting, "bttSave");
 
             fx.WaitFor(() => !setting.Visible, "the dialog to close");
@@ -107,8 +109,7 @@ namespace WelleVo.Tests
             Assert.Equal(fx.Sent.FullFolderPath, fx.Settings["SentFolder"]);
             Assert.Equal((true, 60, 7, "Bob's office"),
                 ((bool)fx.Settings["EnableSync"], (int)fx.Settings["SyncEveryMinute"], (int)fx.Settings["MessageLifetime"], (string)fx.Settings["SMSSignature"]));
-            var timer = (Timer)typeof(ThisAddIn).GetField("tmrSync", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fx.AddIn);
-            Assert.True(fx.Ui(() => timer.Enabled && timer.Interval == 60 * 60 * 1000));
+            Assert.True(fx.Ui(() => timer.Enabled && timer.Interval == 60 * 60 * 1000), "Save restarts the sync timer");
         }
 
         [Fact]

@@ -21,10 +21,10 @@ namespace OfficeStubs
         internal readonly List<Tuple<string, IFormRegionFactory, IList<IFormRegion>>> FormRegionFactories =
             new List<Tuple<string, IFormRegionFactory, IList<IFormRegion>>>();
 
-        public OutlookApplication(string storeName = "Personal Folders")
+        public OutlookApplication()
         {
             session = new OutlookNameSpace(this);
-            var store = session.NewStore(storeName);
+            var store = session.NewStore("Personal Folders");
             var root = (OutlookFolder)store.GetRootFolder();
             foreach (var kind in new[] { OlDefaultFolders.olFolderInbox, OlDefaultFolders.olFolderDrafts,
                          OlDefaultFolders.olFolderSentMail, OlDefaultFolders.olFolderContacts })
@@ -72,7 +72,7 @@ namespace OfficeStubs
                 {
                     if (!registration.Item2.IsDisplayedForItem(item, mode, OlFormRegionSize.olFormRegionTypeAdjoining))
                         continue;
-                    var region = registration.Item2.CreateFormRegion(new OutlookFormRegion(inspector, item));
+                    var region = registration.Item2.CreateFormRegion(new OutlookFormRegion());
                     registration.Item3.Add(region);
                     inspector.FormRegions.Add(region);
                     ((FormRegionBase)region).OnFormRegionShowing();
@@ -102,8 +102,6 @@ namespace OfficeStubs
             activeWindow = window;
             return changed;
         }
-
-        internal OutlookExplorer Explorer => explorer;
     }
 
     public class OutlookNameSpace : NameSpace
@@ -172,10 +170,6 @@ namespace OfficeStubs
 
         public event StoresEvents_12_StoreAddEventHandler StoreAdd;
 
-        public int Count => All.Count;
-        public Store this[object Index] => Index is string name ? All.First(s => s.DisplayName == name) : All[Convert.ToInt32(Index) - 1];
-        public IEnumerator GetEnumerator() => All.ToList().GetEnumerator();
-
         internal void OnStoreAdd(OutlookStore store) => StoreAdd?.Invoke(store);
     }
 
@@ -206,8 +200,6 @@ namespace OfficeStubs
             this.parent = parent;
             this.folders = folders;
         }
-
-        public int Count => folders.Count();
 
         public Folder this[object Index] =>
             (Index is string name ? folders.FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase))
@@ -255,7 +247,6 @@ namespace OfficeStubs
         public string Name { get; set; }
         public string EntryID { get; } = OutlookItemBase.NewId();
         public string StoreID => store.StoreID;
-        public Store Store => store;
         public string FolderPath => parent == null ? @"\\" + Name : parent.FolderPath + @"\" + Name;
         public string FullFolderPath => FolderPath;
         public string DefaultMessageClass => ItemKind == OlItemType.olContactItem ? "IPM.Contact" : "IPM.Note";
@@ -266,8 +257,8 @@ namespace OfficeStubs
 
         public void Display()
         {
-            application.Explorer.CurrentFolder = this;
-            application.Activate(application.Explorer);
+            application.ActiveExplorer().CurrentFolder = this;
+            application.Activate(application.ActiveExplorer());
         }
 
         internal OutlookFolder AddFolder(string name, OlDefaultFolders? kind, bool isDefault = true)
@@ -360,7 +351,6 @@ namespace OfficeStubs
 
         public event InspectorsEvents_NewInspectorEventHandler NewInspector;
 
-        public int Count => Open.Count;
         public IEnumerator GetEnumerator() => Open.ToList().GetEnumerator();
 
         internal void Add(OutlookInspector inspector)
@@ -412,13 +402,5 @@ namespace OfficeStubs
 
     public class OutlookFormRegion : FormRegion
     {
-        internal OutlookFormRegion(Inspector inspector, object item)
-        {
-            Inspector = inspector;
-            Item = item;
-        }
-
-        public Inspector Inspector { get; }
-        public dynamic Item { get; }
     }
 }

@@ -6,15 +6,15 @@ using System.Collections;
 
 namespace Microsoft.Office.Interop.Outlook
 {
-    public enum OlDefaultFolders { olFolderDeletedItems = 3, olFolderOutbox = 4, olFolderSentMail = 5, olFolderInbox = 6, olFolderContacts = 10, olFolderDrafts = 16 }
+    public enum OlDefaultFolders { olFolderSentMail = 5, olFolderInbox = 6, olFolderContacts = 10, olFolderDrafts = 16 }
     public enum OlItemType { olMailItem = 0, olContactItem = 2, olPostItem = 6 }
-    public enum OlAttachmentType { olByValue = 1, olEmbeddeditem = 5 }
+    public enum OlAttachmentType { olEmbeddeditem = 5 }
     public enum OlUserPropertyType { olText = 1 }
-    public enum OlImportance { olImportanceLow = 0, olImportanceNormal = 1, olImportanceHigh = 2 }
-    public enum OlMailRecipientType { olOriginator = 0, olTo = 1, olCC = 2, olBCC = 3 }
+    public enum OlImportance { olImportanceLow = 0, olImportanceNormal = 1 }
+    public enum OlMailRecipientType { olBCC = 3 }
     public enum OlInspectorClose { olSave = 0, olDiscard = 1 }
     public enum OlFormRegionMode { olFormRegionRead = 0, olFormRegionCompose = 1 }
-    public enum OlFormRegionSize { olFormRegionTypeSeparate = 0, olFormRegionTypeAdjoining = 1 }
+    public enum OlFormRegionSize { olFormRegionTypeAdjoining = 1 }
 
     public delegate void StoresEvents_12_StoreAddEventHandler(Store Store);
     public delegate void InspectorsEvents_NewInspectorEventHandler(Inspector Inspector);
@@ -52,10 +52,8 @@ namespace Microsoft.Office.Interop.Outlook
         void AddStore(object Store);
     }
 
-    public interface Stores : IEnumerable
+    public interface Stores
     {
-        int Count { get; }
-        Store this[object Index] { get; }
         event StoresEvents_12_StoreAddEventHandler StoreAdd;
     }
 
@@ -68,7 +66,6 @@ namespace Microsoft.Office.Interop.Outlook
 
     public interface Folders : IEnumerable
     {
-        int Count { get; }
         Folder this[object Index] { get; }
         Folder Add(string Name, object Type = null);
     }
@@ -78,7 +75,6 @@ namespace Microsoft.Office.Interop.Outlook
         string Name { get; set; }
         string EntryID { get; }
         string StoreID { get; }
-        Store Store { get; }
         string FolderPath { get; }
         string FullFolderPath { get; }
         string DefaultMessageClass { get; }
@@ -110,21 +106,17 @@ namespace Microsoft.Office.Interop.Outlook
 
     public interface UserProperty
     {
-        string Name { get; }
-        OlUserPropertyType Type { get; }
         dynamic Value { get; set; }
     }
 
-    public interface UserProperties : IEnumerable
+    public interface UserProperties
     {
-        int Count { get; }
         UserProperty Find(string Name, object Custom = null);
         UserProperty Add(string Name, OlUserPropertyType Type, object AddToFolderFields = null, object DisplayFormat = null);
     }
 
     public interface ItemProperty
     {
-        string Name { get; }
         dynamic Value { get; set; }
     }
 
@@ -138,14 +130,11 @@ namespace Microsoft.Office.Interop.Outlook
         string Name { get; }
         string Address { get; }
         int Type { get; }
-        bool Resolved { get; }
         PropertyAccessor PropertyAccessor { get; }
     }
 
     public interface Recipients : IEnumerable
     {
-        int Count { get; }
-        Recipient this[object Index] { get; }
         bool ResolveAll();
     }
 
@@ -158,11 +147,10 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>What every Outlook item offers (in Outlook each item interface repeats these).</summary>
     public interface OutlookItem
     {
-        Application Application { get; }
         string EntryID { get; }
         string MessageClass { get; set; }
         string Subject { get; set; }
-        string Body { get; set; }
+        string Body { get; }
         bool UnRead { get; set; }
         OlImportance Importance { get; set; }
         PropertyAccessor PropertyAccessor { get; }
@@ -191,7 +179,6 @@ namespace Microsoft.Office.Interop.Outlook
 
     public interface PostItem : OutlookItem
     {
-        string HTMLBody { get; set; }
     }
 
     public interface ContactItem : OutlookItem
@@ -216,7 +203,6 @@ namespace Microsoft.Office.Interop.Outlook
 
     public interface Inspectors : IEnumerable
     {
-        int Count { get; }
         event InspectorsEvents_NewInspectorEventHandler NewInspector;
     }
 
@@ -225,10 +211,8 @@ namespace Microsoft.Office.Interop.Outlook
         Folder CurrentFolder { get; set; }
     }
 
-    /// <summary>The Outlook side of a form region: where it shows and for which item.</summary>
+    /// <summary>The Outlook side of a form region, handed to the region's factory.</summary>
     public interface FormRegion
     {
-        Inspector Inspector { get; }
-        dynamic Item { get; }
     }
 }

@@ -56,7 +56,6 @@ namespace OfficeStubs
             return item;
         }
 
-        public Application Application => App;
         public string EntryID { get; private set; }
         public string MessageClass { get; set; }
         public string Subject { get; set; } = "";
@@ -71,11 +70,7 @@ namespace OfficeStubs
         public string HTMLBody { get => htmlBody; set => htmlBody = value ?? ""; }
 
         /// <summary>The body as plain text (the HTML body without markup).</summary>
-        public string Body
-        {
-            get => WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(htmlBody, @"<br\s*/?>|</p>|</div>", "\n", RegexOptions.IgnoreCase), "<[^>]*>", "")).Trim();
-            set => htmlBody = WebUtility.HtmlEncode(value ?? "").Replace("\n", "<br>");
-        }
+        public string Body => WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(htmlBody, @"<br\s*/?>|</p>|</div>", "\n", RegexOptions.IgnoreCase), "<[^>]*>", "")).Trim();
 
         /// <summary>Files an unsaved item in its folder, or in the default folder for its kind.</summary>
         public void Save()
@@ -134,8 +129,7 @@ namespace OfficeStubs
             if (!App.OnItemSend(this))
                 return;
             Sent = true;
-            if (App.Inspectors.Cast<object>().Contains(GetInspector))
-                App.Closed((OutlookInspector)GetInspector);
+            Close(OlInspectorClose.olDiscard);
             MoveTo((OutlookFolder)App.Session.GetDefaultFolder(OlDefaultFolders.olFolderSentMail));
         }
 
@@ -196,23 +190,18 @@ namespace OfficeStubs
 
     public class OutlookUserProperty : UserProperty, ItemProperty
     {
-        internal OutlookUserProperty(string name, OlUserPropertyType type)
+        internal OutlookUserProperty(string name)
         {
             Name = name;
-            Type = type;
         }
 
         public string Name { get; }
-        public OlUserPropertyType Type { get; }
         public dynamic Value { get; set; } = "";
     }
 
     public class OutlookUserProperties : UserProperties
     {
         private readonly List<OutlookUserProperty> list = new List<OutlookUserProperty>();
-
-        public int Count => list.Count;
-        public IEnumerator GetEnumerator() => list.ToList().GetEnumerator();
 
         public UserProperty Find(string Name, object Custom = null) =>
             list.FirstOrDefault(p => string.Equals(p.Name, Name, StringComparison.OrdinalIgnoreCase));
@@ -224,7 +213,7 @@ namespace OfficeStubs
             {
                 if (Find(Name) is OutlookUserProperty existing)
                     return existing;
-                var property = new OutlookUserProperty(Name, Type);
+                var property = new OutlookUserProperty(Name);
                 list.Add(property);
                 return property;
             }
@@ -255,8 +244,6 @@ namespace OfficeStubs
                 .ToList();
         }
 
-        public int Count => list.Count;
-        public Recipient this[object Index] => list[Convert.ToInt32(Index) - 1];
         public IEnumerator GetEnumerator() => list.GetEnumerator();
         public bool ResolveAll() => list.All(r => r.Resolved);
     }

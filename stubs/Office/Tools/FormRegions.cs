@@ -13,7 +13,7 @@ namespace Microsoft.Office.Tools.Outlook
 {
     public enum FormRegionType { Separate, Adjoining, Replacement, ReplaceAll }
 
-    public enum FormRegionKindConstants { WindowsForms, Ofs }
+    public enum FormRegionKindConstants { WindowsForms }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class FormRegionMessageClassAttribute : Attribute
@@ -54,7 +54,6 @@ namespace Microsoft.Office.Tools.Outlook
 
     public interface IFormRegion
     {
-        FormRegion OutlookFormRegion { get; }
     }
 
     public interface IFormRegionFactory
@@ -70,10 +69,7 @@ namespace Microsoft.Office.Tools.Outlook
     {
         public FormRegionBase(Factory factory, FormRegion formRegion)
         {
-            OutlookFormRegion = formRegion;
         }
-
-        public FormRegion OutlookFormRegion { get; }
 
         public event EventHandler FormRegionShowing;
         public event EventHandler FormRegionClosed;

@@ -15,8 +15,6 @@ namespace Microsoft.Office.Interop.Word
 
     public interface Range
     {
-        int Start { get; }
-        int End { get; }
         string Text { get; set; }
         Find Find { get; }
         void Select();
@@ -52,7 +50,7 @@ namespace OfficeStubs
         public Range Content => new WordRange(this, 0, Html.Length);
 
         /// <summary>The cursor: the last selected range, else the end of the body.</summary>
-        public Range Selection
+        private WordRange Selection
         {
             get
             {
@@ -71,7 +69,7 @@ namespace OfficeStubs
         /// <summary>Types text at the cursor as a user would: it replaces the selection, the cursor follows it.</summary>
         public void TypeText(string text)
         {
-            var range = (WordRange)Selection;
+            var range = Selection;
             range.Text = text;
             Select(range.End, range.End);
         }

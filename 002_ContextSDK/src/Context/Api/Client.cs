@@ -120,7 +120,7 @@ namespace Context.Api
             var response = await _httpClient.GetAsync("files/" + fileId + "/chunks/" + chunkId, System.Net.Http.HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false);
             await ThrowOnErrorAsync(response).ConfigureAwait(false);
             var stream = await response.Content.ReadAsStreamAsync().ConfigureAwait(false);
-            return new FileResponse((int)response.StatusCode, stream, response);
+            return new FileResponse(stream, response);
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Context.Api
             foreach (var parameter in parameters)
             {
                 if (parameter.Value == null) continue;
-                var text = parameter.Value is bool b ? (b ? "true" : "false") : System.Convert.ToString(parameter.Value, System.Globalization.CultureInfo.InvariantCulture);
+                var text = System.Convert.ToString(parameter.Value, System.Globalization.CultureInfo.InvariantCulture);
                 query += (query.Length == 0 ? "?" : "&") + parameter.Name + "=" + System.Uri.EscapeDataString(text);
             }
             return query;

@@ -59,13 +59,10 @@ namespace Context.Api
     {
         private System.IDisposable _response;
 
-        public int StatusCode { get; private set; }
-
         public System.IO.Stream Stream { get; private set; }
 
-        public FileResponse(int statusCode, System.IO.Stream stream, System.IDisposable response)
+        public FileResponse(System.IO.Stream stream, System.IDisposable response)
         {
-            StatusCode = statusCode;
             Stream = stream;
             _response = response;
         }
