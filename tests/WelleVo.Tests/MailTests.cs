@@ -87,7 +87,7 @@ namespace WelleVo.Tests
             var key = await bob.GetOrRequestCryptoKeyAsync(guid);
             Assert.Equal(subject, await CryptoUtils.DecryptSmallStringAsync(communication.Title, key));
             var message = await bob.GetMessageAsync((await bob.GetMessagesInCommunicationAsync(guid)).Single());
-            Assert.Contains("Here is the plan", await CryptoUtils.DecryptSmallStringAsync(message.Text, key));
+            Assert.Equal("Here is the plan", (await CryptoUtils.DecryptSmallStringAsync(message.Text, key)).Trim());
             var file = (await bob.GetFilesInCommunicationAsync(guid)).Single();
             Assert.Equal(file.ToString(), AddInFixture.Property(copy, GlobalSetting.PropContextMsgGUID));
             Assert.Equal("plan.txt", await CryptoUtils.DecryptSmallStringAsync((await bob.GetFileMetaDataAsync(file)).DisplayName, key));

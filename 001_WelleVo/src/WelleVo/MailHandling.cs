@@ -650,7 +650,7 @@ namespace WelleVo
 
                 LogWriterClass.LogWrite("12");
 
-                strBody = string.Format(strBody, NameSender, EmailSender);
+                strBody = strBody.Replace("data-comsendername=\"{0}\" data-comsenderaddress=\"{1}\"", "data-comsendername=\"" + NameSender + "\" data-comsenderaddress=\"" + EmailSender + "\"");
 
                 if (message.IsFile && !message.Deleted)
                 {
