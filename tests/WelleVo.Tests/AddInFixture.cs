@@ -198,18 +198,12 @@ namespace WelleVo.Tests
             }
         }
 
-        /// <summary>Clicks the sync button and waits until the sync has ended and its log is quiet.</summary>
+        /// <summary>Clicks the sync button and waits until the sync has logged its end.</summary>
         public void Sync()
         {
             var ends = Count(ReadLog("log.txt"), ":99-");
             Click("bttSync");
             WaitFor(() => Count(ReadLog("log.txt"), ":99-") > ends, "the end of the sync");
-            for (int length = -1, quiet = 0; quiet < 8; Thread.Sleep(250))
-            {
-                var now = ReadLog("log.txt").Length;
-                quiet = now == length ? quiet + 1 : 0;
-                length = now;
-            }
         }
 
         private static int Count(string text, string part) => text.Split(new[] { part }, StringSplitOptions.None).Length - 1;

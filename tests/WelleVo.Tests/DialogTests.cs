@@ -101,6 +101,7 @@ namespace WelleVo.Tests
             Press(setting, "bttSave");
 
             fx.WaitFor(() => !setting.Visible, "the dialog to close");
+            fx.Ui(() => fx.Settings.Reload());
             Assert.Equal("bob.member", fx.Settings["username"]);
             Assert.Equal("Bob-Pass-2", Secure.ToInsecureString(Secure.DecryptString((string)fx.Settings["password"])));
             Assert.NotEqual("Bob-Pass-2", fx.Settings["password"]);
@@ -145,6 +146,7 @@ namespace WelleVo.Tests
             Assert.True(fx.Ui(() => dialog.Visible));
 
             Press(dialog, "bttSearch");
+            Assert.Equal(new[] { "ContactSearch" }, fx.Ui(() => Find<Panel>(dialog, "pnlMain").Controls.Cast<Control>().Where(p => p.Visible).Select(p => p.Name)));
             Press(search, "bttFindUserbyUserName");
             fx.WaitFor(() => Find<TextBox>(dialog, "txbContactUserID").Text == "bob.member", "bob found by user name");
             Press(dialog, "bttOK");

@@ -48,7 +48,7 @@ namespace WelleVo.Tests
         public async Task W5_SyncTurnsACommunicationIntoOneInboxMailWithItsFile()
         {
             var file = fx.TempFile("report.txt", "quarterly numbers");
-            var communication = await fx.BobWritesAsync("Quarterly report", "Please read the report {draft}", file);
+            var communication = await fx.BobWritesAsync("Quarterly report", "Please read the report {draft}, Carol <carol@example.test> has it", file);
 
             fx.Sync();
 
@@ -56,7 +56,9 @@ namespace WelleVo.Tests
             fx.Ui(() =>
             {
                 Assert.Equal("Quarterly report", mail.Subject);
-                Assert.Contains("Please read the report {draft}", mail.HTMLBody);
+                var body = new HtmlAgilityPack.HtmlDocument();
+                body.LoadHtml(mail.HTMLBody);
+                Assert.Contains("Please read the report {draft}, Carol <carol@example.test> has it", HtmlAgilityPack.HtmlEntity.DeEntitize(body.DocumentNode.InnerText));
                 Assert.Contains("report.txt", mail.HTMLBody);
                 Assert.Equal("Bob Member", mail.SentOnBehalfOfName);
                 Assert.Contains("bob.member", mail.To);

@@ -509,6 +509,7 @@ namespace WelleVo
         {
             contSearch.Show();
             contactNewContextUser.Hide();
+            contOutlookContact.Hide();
 
             bttSearch.UseVisualStyleBackColor = false;
             bttCreate.UseVisualStyleBackColor = true;

@@ -495,7 +495,7 @@ namespace WelleVo
             return true;
         }
 
-        private static async void ReceiveCommunication(ContextCommunication com)
+        private static async Task ReceiveCommunication(ContextCommunication com)
         {
             LogWriterClass.LogWrite("ReceiveCommunication");
             var messagesInCommunication =
@@ -638,19 +638,19 @@ namespace WelleVo
                     strBody += string.Format(
                         "<br><div style=\"height:100px;min-width=500px;\" style=\"background-color:'#2040A0';\" >" +
                         "<font color=\"white\">{0}</font></div> <br>",
-                        NameSender + "   " + message.CreatedTsp.ToLongDateString() + " " +
+                        System.Net.WebUtility.HtmlEncode(NameSender) + "   " + message.CreatedTsp.ToLongDateString() + " " +
                         message.CreatedTsp.ToLongTimeString());
 
                 if (message.Text != null)
-                    strBody += @"<pre>" + message.Text + "</pre>";
+                    strBody += @"<pre>" + System.Net.WebUtility.HtmlEncode(message.Text) + "</pre>";
 
-                if (message.IsFile) strBody = strBody + "<br>" + @"<pre>" + message.FileName + "</pre>";
+                if (message.IsFile) strBody = strBody + "<br>" + @"<pre>" + System.Net.WebUtility.HtmlEncode(message.FileName) + "</pre>";
 
                 strBody += "<br>";
 
                 LogWriterClass.LogWrite("12");
 
-                strBody = strBody.Replace("data-comsendername=\"{0}\" data-comsenderaddress=\"{1}\"", "data-comsendername=\"" + NameSender + "\" data-comsenderaddress=\"" + EmailSender + "\"");
+                strBody = strBody.Replace("data-comsendername=\"{0}\" data-comsenderaddress=\"{1}\"", "data-comsendername=\"" + System.Net.WebUtility.HtmlEncode(NameSender) + "\" data-comsenderaddress=\"" + System.Net.WebUtility.HtmlEncode(EmailSender) + "\"");
 
                 if (message.IsFile && !message.Deleted)
                 {
@@ -924,7 +924,7 @@ namespace WelleVo
 
                 foreach (var com in communications.OrderBy(a => a.Created))
                     if (!com.Deleted)
-                        ReceiveCommunication(com);
+                        await ReceiveCommunication(com);
 
                 knownCommunications = null;
                 communications = null;

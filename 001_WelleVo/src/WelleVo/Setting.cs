@@ -286,6 +286,7 @@ namespace WelleVo
             {
                 Properties.Settings.Default.MessageLifetime = 14;
             }
+            Properties.Settings.Default.Save();
             
           
 
