@@ -91,11 +91,13 @@ namespace WelleVo.Tests
             fx.Ui(() => fx.ApplySettings(inFolder: ""));
             Assert.Null(GlobalSetting.folderIN);
             fx.Click("bttSync");
+            Assert.Equal(GlobalSetting.GetProperty("ER_SETUP_INFOLDER_INCOMPLETE"), fx.WaitForMessage());
             Assert.Empty(fx.MailsOf(fx.Inbox, pending));
 
             fx.Ui(() => fx.ApplySettings(password: "wrong"));
             var errors = fx.ReadLog("error.txt").Length;
             fx.Sync();
+            Assert.Equal(GlobalSetting.GetProperty("ER_SYNC"), fx.WaitForMessage());
             Assert.Empty(fx.MailsOf(fx.Inbox, pending));
             Assert.True(fx.ReadLog("error.txt").Length > errors);
 

@@ -22,14 +22,14 @@ namespace WelleVo
             // The path is rebuilt on every call, so changes to UserSettingPath apply at once; an
             // empty UserSettingPath gives a root-relative "\log.txt".
             string path = m_exePath + "\\log.txt";
-            if (!File.Exists(path))
-            {
-                // Dispose releases the handle right away so AppendAllText can open the file.
-                File.Create(path).Dispose();
-            }
-
             try
             {
+                if (!File.Exists(path))
+                {
+                    // Dispose releases the handle right away so AppendAllText can open the file.
+                    File.Create(path).Dispose();
+                }
+
                 string fileText = ("\r\nLog Entry : ");
                 fileText += string.Format("{0} {1}", DateTime.Now.ToLongTimeString(),
                   DateTime.Now.ToLongDateString());
@@ -55,13 +55,13 @@ namespace WelleVo
         {
             m_exePath = GlobalSetting.UserSettingPath;
             string path = m_exePath + "\\error.txt";
-            if (!File.Exists(path))
-            {
-                File.Create(path).Dispose();
-            }
-
             try
             {
+                if (!File.Exists(path))
+                {
+                    File.Create(path).Dispose();
+                }
+
                 string fileText = ("\r\nLog Entry : ");
                 fileText += string.Format("{0} {1}", DateTime.Now.ToLongTimeString(),
                   DateTime.Now.ToLongDateString());
@@ -110,6 +110,7 @@ namespace WelleVo
             process.Start();
             // Blocks the calling thread until that viewer closes.
             process.WaitForExit();
+            process.Dispose();
         }
 
         public static void ShowErrorLog()
@@ -134,6 +135,7 @@ namespace WelleVo
 
             process.Start();
             process.WaitForExit();
+            process.Dispose();
         }
     }
 }

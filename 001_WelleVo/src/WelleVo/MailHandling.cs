@@ -322,7 +322,7 @@ namespace WelleVo
                     }
                     else
                     {
-                        throw new Exception(exep.InnerException.Message);
+                        throw new Exception((exep.InnerException ?? exep).Message);
                     }
                 }
 
@@ -554,6 +554,7 @@ namespace WelleVo
                 }
                 catch (Exception e)
                 {
+                    throw;
                 }
 
             LogWriterClass.LogWrite("6");
@@ -666,7 +667,7 @@ namespace WelleVo
                             downloadedFileName);
 
                     }
-                    catch { }
+                    catch { throw; }
                     lstAttachments.Add(downloadedFileName, message.FileName);
                 }
             }
@@ -849,7 +850,7 @@ namespace WelleVo
         {
             if (GlobalSetting.folderIN == null)
             {
-                if (Thread.CurrentThread == null)
+                if (Thread.CurrentThread.Name == null)
                     System.Windows.Forms.MessageBox.Show(
                         GlobalSetting.GetProperty("ER_SETUP_INFOLDER_INCOMPLETE"),
                         GlobalSetting.GetProperty("TX_CONTEXT_ADDIN"));
@@ -933,7 +934,7 @@ namespace WelleVo
             {
                 LogWriterClass.LogError(naex.StackTrace + naex.Message);
 
-                if (Thread.CurrentThread == null)
+                if (Thread.CurrentThread.Name == null)
                     System.Windows.Forms.MessageBox.Show(GlobalSetting.GetProperty("ER_SYNC"),
                         GlobalSetting.GetProperty("TX_CONTEXT_SYNC"));
             }
@@ -941,7 +942,7 @@ namespace WelleVo
             {
                 LogWriterClass.LogError(ex);
 
-                if (Thread.CurrentThread == null)
+                if (Thread.CurrentThread.Name == null)
                     System.Windows.Forms.MessageBox.Show(GlobalSetting.GetProperty("ER_SYNC"),
                         GlobalSetting.GetProperty("TX_CONTEXT_SYNC"));
             }
@@ -994,7 +995,7 @@ namespace WelleVo
                 }
 
                 if (SMTPAddress != "")
-                    searchContactsForUser.Add(recipient.Name, SMTPAddress);
+                    searchContactsForUser[recipient.Name] = SMTPAddress;
             }
 
             LogWriterClass.LogWrite("CheckContacts_03");

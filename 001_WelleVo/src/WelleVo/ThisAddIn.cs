@@ -170,6 +170,8 @@ namespace WelleVo
 
             if (InlineResponse != null)
             {
+                OldComGUID = Guid.Empty;
+                OldSenderAddress = "";
                 HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
                 doc.LoadHtml(InlineResponse.HTMLBody);
 
