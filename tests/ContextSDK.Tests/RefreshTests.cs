@@ -26,7 +26,7 @@ namespace ContextSDK.Tests
         }
 
         /// <summary>
-        /// Records what the refresh applies; a message text named in FailOn makes the store throw.
+        /// Records what the refresh applies; a message text named in FailOn makes the store throw once.
         /// </summary>
         private class Store : IActivityPersistence<Entity, Entity, Entity>
         {
@@ -56,7 +56,11 @@ namespace ContextSDK.Tests
             public async Task<Entity> CreateNewMessageAsync(MessageCreatedActivity a, string key)
             {
                 var text = await CryptoUtils.DecryptSmallStringAsync(a.Text, key);
-                if (text == FailOn) throw new InvalidOperationException("store failed");
+                if (text == FailOn)
+                {
+                    FailOn = null;
+                    throw new InvalidOperationException("store failed");
+                }
                 return new Entity { Guid = a.ResourceGuId, Text = text };
             }
 
@@ -70,7 +74,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S8_RefreshAppliesTheFeedSkipsAFailingActivityAndAdvancesTheTimestamp()
+        public async Task S8_RefreshAppliesTheFeedSkipsAFailingActivityAndFetchesItAgain()
         {
             var sender = await _server.LoginAsync(0);
             var recipient = _server.Accounts[1];
@@ -91,10 +95,11 @@ namespace ContextSDK.Tests
             Assert.Equal(2, seen.Count);
             Assert.Contains("joined " + recipient.User, store.Log);
             var last = (await context.GetActivitiesForCommunicationAsync(guid, null)).Max(a => a.TimestampUnix);
-            Assert.Equal(last, store.GetLastRefreshTimestamp());
+            Assert.NotEqual(last, store.GetLastRefreshTimestamp());
 
             await context.RefreshAsync();
-            Assert.Equal(new[] { "stored" }, store.Messages);
+            Assert.Contains("breaks the store", store.Messages);
+            Assert.Equal(last, store.GetLastRefreshTimestamp());
         }
     }
 }
