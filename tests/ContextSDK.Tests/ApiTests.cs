@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using ContextSDK.Crypto;
@@ -64,6 +66,10 @@ namespace ContextSDK.Tests
         {
             var (api, guid) = await NewCommunicationAsync("Secret subject");
             var key = await api.GetOrRequestCryptoKeyAsync(guid);
+            // As for a communication another client created: its key is not cached in this process yet.
+            ((IDictionary) typeof(ContextApi).GetField("DecryptedCryptoKeys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Remove(guid);
+            var keys = await Task.WhenAll(Enumerable.Range(0, 4).Select(_ => Task.Run(() => api.GetOrRequestCryptoKeyAsync(guid))));
+            Assert.All(keys, k => Assert.Equal(key, k));
 
             var listed = (await api.GetCommunicationsAsync()).Single(c => c.CommunicationGuId == guid);
             Assert.NotEqual("Secret subject", listed.Title);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -40,7 +41,7 @@ namespace ContextSDK
         /// removes an entry, so a key stays cached for the life of the process, even after logout
         /// or Dispose.
         /// </summary>
-        private static readonly Dictionary<Guid, string> DecryptedCryptoKeys = new Dictionary<Guid, string>();
+        private static readonly ConcurrentDictionary<Guid, string> DecryptedCryptoKeys = new ConcurrentDictionary<Guid, string>();
         private LoginModel _loginModel;
         private DateTime _loginTokenExpiresAt;
 
@@ -581,7 +582,7 @@ namespace ContextSDK
         private async Task<Guid> RequestAndStoreEncryptedSharedKeyForCommunicationAsync(Guid? communicationGuid)
         {
             // The cache is checked again here, so a key already present never causes a second
-            // request or a duplicate dictionary Add.
+            // request.
             if (communicationGuid != null && DecryptedCryptoKeys.ContainsKey(communicationGuid.Value))
             {
                 return communicationGuid.Value;
@@ -609,9 +610,9 @@ namespace ContextSDK
             // Decrypting the shared symmetrical responseKeyModel using the private Rsa key
             var cryptoKey = DecryptAsymmetrical(responseKeyModel.EncryptedSharedKey);
 
-            // Dictionary.Add throws on a duplicate key. Concurrent requests for the same uncached
-            // communication can both reach this line.
-            DecryptedCryptoKeys.Add(communicationGuid.Value, cryptoKey);
+            // Concurrent requests for the same uncached communication can both reach this line;
+            // both bring the same key, so either may be kept.
+            DecryptedCryptoKeys[communicationGuid.Value] = cryptoKey;
 
             return communicationGuid.Value;
         }
