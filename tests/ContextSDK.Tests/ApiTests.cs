@@ -150,6 +150,11 @@ namespace ContextSDK.Tests
 
             await api.RemoveFileFromCommunicationAsync(guid, file);
             Assert.Empty(await other.GetFilesInCommunicationAsync(guid));
+
+            File.WriteAllBytes(source, new byte[0]);
+            file = await api.CreateFileAndUploadToCommunicationAsync(guid, new CreateMessageWithFileModel { FilePath = source, FileDisplayName = "Empty", Content = "" });
+            await other.DownloadFileChunkedAsync(guid, file, source + ".empty");
+            Assert.Empty(File.ReadAllBytes(source + ".empty"));
         }
 
         [Fact]

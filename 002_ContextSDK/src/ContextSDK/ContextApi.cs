@@ -392,16 +392,17 @@ namespace ContextSDK
 
                     // The chunk size is capped by configuration, and a file smaller than the cap
                     // goes as a single chunk of its own size. For example, a 10,500,000-byte file
-                    // with a cap of 4,194,304 gives a chunk size of 4,194,304.
+                    // with a cap of 4,194,304 gives a chunk size of 4,194,304. An empty file goes
+                    // as one empty chunk.
                     var chunkSize = fileSize > ContextApiConfiguration.MaxFileUploadChunkSizeInBytes
                         ? ContextApiConfiguration.MaxFileUploadChunkSizeInBytes
-                        : (int) fileSize;
+                        : Math.Max((int) fileSize, 1);
 
                     // This is a ceiling division. In the example above, 10,500,000 / 4,194,304 =
                     // 2.50 floors to 2, and the non-zero remainder adds one more, so there are 3
                     // chunks.
                     var numberOfChunks = (int) Math.Floor((double) fileSize / chunkSize);
-                    if (fileSize % chunkSize != 0)
+                    if (fileSize % chunkSize != 0 || fileSize == 0)
                     {
                         numberOfChunks++;
                     }
@@ -411,7 +412,7 @@ namespace ContextSDK
                     var currentChunkNumber = 1;
                     var remainingSize = fileStream.Length;
 
-                    while (remainingSize > 0)
+                    while (currentChunkNumber <= numberOfChunks)
                     {
                         var currentChunkSize = chunkSize;
 
