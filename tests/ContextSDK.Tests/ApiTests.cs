@@ -219,8 +219,9 @@ namespace ContextSDK.Tests
             Assert.Contains("mail text 4711", outbox);
             Assert.Contains("sms text 4712", outbox);
             Assert.Contains("plain sms 4713", outbox);
-            // The notification activities are in the feed; the mapper leaves them as null entries.
-            Assert.Equal(2, (await api.GetActivitiesForCommunicationAsync(guid, null)).Count(a => a == null));
+            var activities = await api.GetActivitiesForCommunicationAsync(guid, null);
+            Assert.Equal("mail text 4711", activities.OfType<EmailNotificationSentActivity>().Single().Text);
+            Assert.Equal("sms text 4712", activities.OfType<SmsNotificationSentActivity>().Single().Text);
         }
 
         [Fact]
@@ -231,7 +232,6 @@ namespace ContextSDK.Tests
             var created = all.OfType<CommunicationCreatedActivity>().Single(a => a.CommunicationGuId == guid);
             var message = await api.AddMessageToCommunicationAsync(guid, new CreateMessageModel { Content = "x" });
 
-            // Notification activities of other communications come as null entries.
             var since = await api.GetActivitiesAsync(created.TimestampUnix);
             Assert.DoesNotContain(since, a => a?.Guid == created.Guid);
             var messageActivity = since.OfType<MessageCreatedActivity>().Single(a => a.ResourceGuId == message);

@@ -14,9 +14,8 @@ namespace ContextSDK.Utils
     internal static class ActivityMapper
     {
         /// <summary>
-        /// Returns null for any activity type not tested below, including the notification mail and
-        /// SMS activities, which have their own Map overloads but are never reached from here.
-        /// Callers of the list mapper must expect null entries.
+        /// Returns null for any activity type not tested below. Callers of the list mapper must
+        /// expect null entries.
         /// </summary>
         private static ActivityBase RetrieveActivityFromApiIBaseActivity(IBaseActivity baseActivity)
         {
@@ -66,6 +65,12 @@ namespace ContextSDK.Utils
 
             var logActivity = baseActivity as Context.Api.LogActivity;
             if (logActivity != null) return Map(logActivity);
+
+            var notificationMailActivity = baseActivity as Context.Api.NotificationMailActivity;
+            if (notificationMailActivity != null) return Map(notificationMailActivity);
+
+            var notificationSmsActivity = baseActivity as Context.Api.NotificationSmsActivity;
+            if (notificationSmsActivity != null) return Map(notificationSmsActivity);
 
             // A null or unmatched input ends here, so nothing is thrown for unknown activity
             // kinds.
