@@ -12,6 +12,18 @@ namespace ContextSDK.Tests
     {
         private const string Key = "a-shared-communication-key";
 
+        /// <summary>
+        /// Hands out at most five bytes a read, as a network stream may.
+        /// </summary>
+        private class TrickleStream : MemoryStream
+        {
+            public TrickleStream(byte[] data) : base(data)
+            {
+            }
+
+            public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, Math.Min(count, 5));
+        }
+
         [Fact]
         public async Task SmallStringRoundTripsAndWrongKeyFails()
         {
@@ -36,6 +48,10 @@ namespace ContextSDK.Tests
 
                 encrypted.Position = 0;
                 await CryptoUtils.CreateDecryptionStreamAsync(encrypted, Key, decrypted);
+                Assert.Equal(plain, decrypted.ToArray());
+
+                decrypted.SetLength(0);
+                await CryptoUtils.CreateDecryptionStreamAsync(new TrickleStream(encrypted.ToArray()), Key, decrypted);
                 Assert.Equal(plain, decrypted.ToArray());
             }
         }

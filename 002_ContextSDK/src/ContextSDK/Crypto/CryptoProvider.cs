@@ -108,10 +108,14 @@ namespace ContextSDK.Crypto
         }
         public virtual async Task CreateDecryptionStreamAsync([NotNull] Stream encryptedData, [NotNull] string sharedKey, [NotNull] Stream output)
         {
+            // A read may return fewer bytes than asked for, so each header field is read until it
+            // is full or the stream ends.
             var ivBytes = new byte[16];
-            await encryptedData.ReadAsync(ivBytes, 0, ivBytes.Length);
+            for (int read = 0, n; read < ivBytes.Length &&
+                 (n = await encryptedData.ReadAsync(ivBytes, read, ivBytes.Length - read)) > 0;) read += n;
             var saltBytes = new byte[16];
-            await encryptedData.ReadAsync(saltBytes, 0, saltBytes.Length);
+            for (int read = 0, n; read < saltBytes.Length &&
+                 (n = await encryptedData.ReadAsync(saltBytes, read, saltBytes.Length - read)) > 0;) read += n;
             var derivedKey = KeyDerivation.Pbkdf2(sharedKey, saltBytes, KeyDerivationPrf.HMACSHA256, 10000, 16);
 
             using (var aesCipher = Aes.Create())
