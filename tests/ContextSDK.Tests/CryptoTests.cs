@@ -39,16 +39,20 @@ namespace ContextSDK.Tests
         {
             var plain = new byte[100000];
             new Random(7).NextBytes(plain);
+            using (var source = new MemoryStream(plain))
             using (var encrypted = new MemoryStream())
             using (var decrypted = new MemoryStream())
             {
-                await CryptoUtils.CreateEncryptionStreamAsync(new MemoryStream(plain), Key, encrypted);
+                await CryptoUtils.CreateEncryptionStreamAsync(source, Key, encrypted);
                 // 16 bytes IV + 16 bytes salt + the PKCS7-padded ciphertext.
                 Assert.Equal(32 + (plain.Length / 16 + 1) * 16, encrypted.Length);
+                // Both input streams stay the caller's: still open, read to their end.
+                Assert.Equal(plain.Length, source.Position);
 
                 encrypted.Position = 0;
                 await CryptoUtils.CreateDecryptionStreamAsync(encrypted, Key, decrypted);
                 Assert.Equal(plain, decrypted.ToArray());
+                Assert.Equal(encrypted.Length, encrypted.Position);
 
                 decrypted.SetLength(0);
                 await CryptoUtils.CreateDecryptionStreamAsync(new TrickleStream(encrypted.ToArray()), Key, decrypted);

@@ -93,7 +93,7 @@ namespace ContextSDK.Crypto
                 aesCipher.Key = derivedKey;
                 using (var encryptTransform = aesCipher.CreateEncryptor())
                 {
-                    using (var cryptoStream = new CryptoStream(data, encryptTransform, CryptoStreamMode.Read))
+                    using (var cryptoStream = new CryptoStream(new NonClosingStreamWrapper(data), encryptTransform, CryptoStreamMode.Read))
                     {
                         // Writes the 16-byte IV and then the 16-byte salt ahead of the ciphertext.
                         // CreateDecryptionStreamAsync reads them back in this same order, so the
@@ -129,7 +129,7 @@ namespace ContextSDK.Crypto
                 aesCipher.IV = ivBytes;
                 using (var decryptTransform = aesCipher.CreateDecryptor())
                 {
-                    using (var cryptoStream = new CryptoStream(encryptedData, decryptTransform, CryptoStreamMode.Read))
+                    using (var cryptoStream = new CryptoStream(new NonClosingStreamWrapper(encryptedData), decryptTransform, CryptoStreamMode.Read))
                     {
                         await cryptoStream.CopyToAsync(output);
                     }
