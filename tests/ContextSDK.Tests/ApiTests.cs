@@ -152,7 +152,8 @@ namespace ContextSDK.Tests
             Assert.Empty(await other.GetFilesInCommunicationAsync(guid));
 
             File.WriteAllBytes(source, new byte[0]);
-            file = await api.CreateFileAndUploadToCommunicationAsync(guid, new CreateMessageWithFileModel { FilePath = source, FileDisplayName = "Empty", Content = "" });
+            using (File.OpenRead(source)) // another program is reading the file meanwhile
+                file = await api.CreateFileAndUploadToCommunicationAsync(guid, new CreateMessageWithFileModel { FilePath = source, FileDisplayName = "Empty", Content = "" });
             await other.DownloadFileChunkedAsync(guid, file, source + ".empty");
             Assert.Empty(File.ReadAllBytes(source + ".empty"));
         }

@@ -378,7 +378,7 @@ namespace ContextSDK
         {
             try
             {
-                using (var fileStream = System.IO.File.Open(filePath, FileMode.Open))
+                using (var fileStream = System.IO.File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     var fileSize = fileStream.Length;
                     var fileName = Path.GetFileName(fileStream.Name);
@@ -1220,7 +1220,7 @@ namespace ContextSDK
             {
                 await CheckAndHandleRelogin();
                
-                using (var fileStream = System.IO.File.Open(localFilePath, FileMode.Open))
+                using (var fileStream = System.IO.File.Open(localFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // Get filesize and name for file upload model
                     var fileSize = fileStream.Length;
