@@ -197,14 +197,18 @@ namespace Context.Api
         public void Dispose()
         {
             // With sections open, disposal is deferred: only the flag is set, and the last section
-            // to close calls Dispose() again.
-            if (this._usageCount > 0)
+            // to close calls Dispose() again. The check runs under the lock the sections count
+            // under, so a section closing on another thread cannot miss the flag.
+            lock (this)
             {
-                this._shouldBeDisposed = true;
-            }
-            else
-            {
-                this.Dispose(true);
+                if (this._usageCount > 0)
+                {
+                    this._shouldBeDisposed = true;
+                }
+                else
+                {
+                    this.Dispose(true);
+                }
             }
         }
         #endregion
