@@ -1,9 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using ContextSDK.Crypto;
@@ -166,8 +168,10 @@ namespace ContextSDK.Tests
             var model = new CreateParticipantModel
             {
                 Username = name, DisplayName = "New User", Lastname = "User", Email = name + "@example.org",
-                MobilePhone = "+43664" + new Random().Next(1000000, 9999999), Role = ParticipantRole.Customer
+                MobilePhone = "+43664" + new Random().Next(1000000, 9999999), Role = ParticipantRole.Customer,
+                MailSignature = Encoding.UTF8.GetBytes("Kind regards")
             };
+            Assert.True(Validator.TryValidateObject(model, new ValidationContext(model), null, true));
 
             var created = await api.CreateParticipantAsync(model);
             Assert.Equal(CreateParticipantResultType.Success, created.Result);

@@ -52,10 +52,10 @@ namespace ContextSDK.Model
         public string ContactName { get; set; }
         public string Password { get; set; }
         /// <summary>
-        /// StringLength here applies to a byte array, so the limit is checked against the array
+        /// MaxLength here applies to a byte array, so the limit is checked against the array
         /// length rather than a text length.
         /// </summary>
-        [StringLength(665)]
+        [MaxLength(665)]
         public byte[] MailSignature { get; set; }
         /// <summary>
         /// Defaults to None rather than null, so an unset role is sent as an explicit value.
