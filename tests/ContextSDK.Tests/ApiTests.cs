@@ -44,7 +44,7 @@ namespace ContextSDK.Tests
             Assert.Equal(_server.Accounts[0].User, (await api.GetParticipantAsync(guid)).Username);
 
             var ex = await Assert.ThrowsAsync<ContextServiceException>(() => api.LoginAsync(_server.Accounts[0].User, "wrong"));
-            Assert.Equal(Messages.LoginFailed, ex.InnerException.Message);
+            Assert.Equal(Messages.LoginFailed, ex.Message);
             Assert.Equal(Guid.Empty, api.CurrentLoggedInUserId);
         }
 
@@ -148,7 +148,7 @@ namespace ContextSDK.Tests
             var chunk = (await other.GetFileChunksAsync(file)).FileChunks.First();
             var ex = await Assert.ThrowsAsync<ContextServiceException>(() =>
                 other.DownloadChunkAsync(new MemoryStream(), guid, file, chunk.GuId, "not-the-checksum"));
-            Assert.Equal(Messages.DownloadFileChecksumMismatch, ex.InnerException.Message);
+            Assert.Equal(Messages.DownloadFileChecksumMismatch, ex.Message);
 
             await api.RemoveFileFromCommunicationAsync(guid, file);
             Assert.Empty(await other.GetFilesInCommunicationAsync(guid));

@@ -1803,7 +1803,7 @@ namespace ContextSDK
             {
                 // Relogin goes through the public LoginAsync, which stores a fresh expiry. Its
                 // failure surfaces as a ContextServiceException, which the calling method's catch
-                // then wraps again.
+                // passes on as it is.
                 await LoginAsync(_loginModel.UserName, _loginModel.Password);
             }
         }
@@ -1844,9 +1844,11 @@ namespace ContextSDK
                     return new ContextServiceException(
                         apiExceptionModel.Result.ErrorMsg + " --> mehr Informationen [" +
                         string.Join("\n", apiExceptionModel.Result.AdditionalProperties.Values) + "]", e);
-                // Any other exception, including ContextServiceException thrown inside this class,
-                // is wrapped again under the unknown-error message, with the original kept as the
-                // inner exception.
+                // A ContextServiceException thrown inside this class already names its cause.
+                case ContextServiceException serviceException:
+                    return serviceException;
+                // Any other exception is wrapped under the unknown-error message, with the
+                // original kept as the inner exception.
                 default:
                     return new ContextServiceException(Messages.UnknownError, e);
             }
