@@ -928,7 +928,7 @@ namespace ContextSDK
 
                     // Each chunk gets its own timeout from configuration, so a slow chunk cancels
                     // only its own request.
-                    var chunkProcessingTimeout = new CancellationTokenSource();
+                    using var chunkProcessingTimeout = new CancellationTokenSource();
                     chunkProcessingTimeout.CancelAfter(
                         TimeSpan.FromSeconds(ContextApiConfiguration.MaxExecutionTimePerChunkInSeconds));
 
