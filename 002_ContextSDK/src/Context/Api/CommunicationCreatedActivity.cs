@@ -36,7 +36,7 @@ namespace Context.Api
 
         public int CompareTo(object obj)
         {
-            if (!(obj is CommunicationChangedActivity activity))
+            if (!(obj is CommunicationCreatedActivity activity))
                 return 0;
 
             return this.CommunicationGuId.CompareTo(activity.CommunicationGuId);
