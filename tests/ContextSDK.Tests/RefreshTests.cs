@@ -101,5 +101,20 @@ namespace ContextSDK.Tests
             Assert.Contains("breaks the store", store.Messages);
             Assert.Equal(last, store.GetLastRefreshTimestamp());
         }
+
+        [Fact]
+        public async Task S8_RefreshAfterTheTokenExpiredLogsInAgain()
+        {
+            using (var server = new ServerFixture(1))
+            {
+                var store = new Store();
+                var context = new Context<Entity, Entity, Entity>(store, server.Configuration());
+                await context.LoginAsync(server.Accounts[1].User, server.Accounts[1].Password);
+                await Task.Delay(1500);
+
+                await context.RefreshAsync();
+                Assert.NotNull(store.GetLastRefreshTimestamp());
+            }
+        }
     }
 }

@@ -37,6 +37,7 @@ namespace ContextSDK
 
         public async Task RefreshAsync()
         {
+            await CheckAndHandleRelogin();
             var apiActivities = Ctx_GetApiActivities(_activityPersistence.GetLastRefreshTimestamp());
 
             // A null result means the fetch itself failed, and throwing here leaves the stored

@@ -1797,7 +1797,7 @@ namespace ContextSDK
         /// tries to log in again. That relogin needs _loginModel, so LoginAsync must be called
         /// before any other SDK method.
         /// </summary>
-        private async Task CheckAndHandleRelogin()
+        internal async Task CheckAndHandleRelogin()
         {
             if (DateTime.Now > _loginTokenExpiresAt)
             {
