@@ -1,7 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using ContextSDK.Crypto;
@@ -40,7 +44,7 @@ namespace ContextSDK.Tests
             Assert.Equal(_server.Accounts[0].User, (await api.GetParticipantAsync(guid)).Username);
 
             var ex = await Assert.ThrowsAsync<ContextServiceException>(() => api.LoginAsync(_server.Accounts[0].User, "wrong"));
-            Assert.Equal(Messages.LoginFailed, ex.InnerException.Message);
+            Assert.Equal(Messages.LoginFailed, ex.Message);
             Assert.Equal(Guid.Empty, api.CurrentLoggedInUserId);
         }
 
@@ -64,6 +68,10 @@ namespace ContextSDK.Tests
         {
             var (api, guid) = await NewCommunicationAsync("Secret subject");
             var key = await api.GetOrRequestCryptoKeyAsync(guid);
+            // As for a communication another client created: its key is not cached in this process yet.
+            ((IDictionary) typeof(ContextApi).GetField("DecryptedCryptoKeys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Remove(guid);
+            var keys = await Task.WhenAll(Enumerable.Range(0, 4).Select(_ => Task.Run(() => api.GetOrRequestCryptoKeyAsync(guid))));
+            Assert.All(keys, k => Assert.Equal(key, k));
 
             var listed = (await api.GetCommunicationsAsync()).Single(c => c.CommunicationGuId == guid);
             Assert.NotEqual("Secret subject", listed.Title);
@@ -140,10 +148,16 @@ namespace ContextSDK.Tests
             var chunk = (await other.GetFileChunksAsync(file)).FileChunks.First();
             var ex = await Assert.ThrowsAsync<ContextServiceException>(() =>
                 other.DownloadChunkAsync(new MemoryStream(), guid, file, chunk.GuId, "not-the-checksum"));
-            Assert.Equal(Messages.DownloadFileChecksumMismatch, ex.InnerException.Message);
+            Assert.Equal(Messages.DownloadFileChecksumMismatch, ex.Message);
 
             await api.RemoveFileFromCommunicationAsync(guid, file);
             Assert.Empty(await other.GetFilesInCommunicationAsync(guid));
+
+            File.WriteAllBytes(source, new byte[0]);
+            using (File.OpenRead(source)) // another program is reading the file meanwhile
+                file = await api.CreateFileAndUploadToCommunicationAsync(guid, new CreateMessageWithFileModel { FilePath = source, FileDisplayName = "Empty", Content = "" });
+            await other.DownloadFileChunkedAsync(guid, file, source + ".empty");
+            Assert.Empty(File.ReadAllBytes(source + ".empty"));
         }
 
         [Fact]
@@ -154,8 +168,10 @@ namespace ContextSDK.Tests
             var model = new CreateParticipantModel
             {
                 Username = name, DisplayName = "New User", Lastname = "User", Email = name + "@example.org",
-                MobilePhone = "+43664" + new Random().Next(1000000, 9999999), Role = ParticipantRole.Customer
+                MobilePhone = "+43664" + new Random().Next(1000000, 9999999), Role = ParticipantRole.Customer,
+                MailSignature = Encoding.UTF8.GetBytes("Kind regards")
             };
+            Assert.True(Validator.TryValidateObject(model, new ValidationContext(model), null, true));
 
             var created = await api.CreateParticipantAsync(model);
             Assert.Equal(CreateParticipantResultType.Success, created.Result);
@@ -208,8 +224,9 @@ namespace ContextSDK.Tests
             Assert.Contains("mail text 4711", outbox);
             Assert.Contains("sms text 4712", outbox);
             Assert.Contains("plain sms 4713", outbox);
-            // The notification activities are in the feed; the mapper leaves them as null entries.
-            Assert.Equal(2, (await api.GetActivitiesForCommunicationAsync(guid, null)).Count(a => a == null));
+            var activities = await api.GetActivitiesForCommunicationAsync(guid, null);
+            Assert.Equal("mail text 4711", activities.OfType<EmailNotificationSentActivity>().Single().Text);
+            Assert.Equal("sms text 4712", activities.OfType<SmsNotificationSentActivity>().Single().Text);
         }
 
         [Fact]
@@ -220,7 +237,6 @@ namespace ContextSDK.Tests
             var created = all.OfType<CommunicationCreatedActivity>().Single(a => a.CommunicationGuId == guid);
             var message = await api.AddMessageToCommunicationAsync(guid, new CreateMessageModel { Content = "x" });
 
-            // Notification activities of other communications come as null entries.
             var since = await api.GetActivitiesAsync(created.TimestampUnix);
             Assert.DoesNotContain(since, a => a?.Guid == created.Guid);
             var messageActivity = since.OfType<MessageCreatedActivity>().Single(a => a.ResourceGuId == message);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -40,7 +41,7 @@ namespace ContextSDK
         /// removes an entry, so a key stays cached for the life of the process, even after logout
         /// or Dispose.
         /// </summary>
-        private static readonly Dictionary<Guid, string> DecryptedCryptoKeys = new Dictionary<Guid, string>();
+        private static readonly ConcurrentDictionary<Guid, string> DecryptedCryptoKeys = new ConcurrentDictionary<Guid, string>();
         private LoginModel _loginModel;
         private DateTime _loginTokenExpiresAt;
 
@@ -377,7 +378,7 @@ namespace ContextSDK
         {
             try
             {
-                using (var fileStream = System.IO.File.Open(filePath, FileMode.Open))
+                using (var fileStream = System.IO.File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     var fileSize = fileStream.Length;
                     var fileName = Path.GetFileName(fileStream.Name);
@@ -391,16 +392,17 @@ namespace ContextSDK
 
                     // The chunk size is capped by configuration, and a file smaller than the cap
                     // goes as a single chunk of its own size. For example, a 10,500,000-byte file
-                    // with a cap of 4,194,304 gives a chunk size of 4,194,304.
+                    // with a cap of 4,194,304 gives a chunk size of 4,194,304. An empty file goes
+                    // as one empty chunk.
                     var chunkSize = fileSize > ContextApiConfiguration.MaxFileUploadChunkSizeInBytes
                         ? ContextApiConfiguration.MaxFileUploadChunkSizeInBytes
-                        : (int) fileSize;
+                        : Math.Max((int) fileSize, 1);
 
                     // This is a ceiling division. In the example above, 10,500,000 / 4,194,304 =
                     // 2.50 floors to 2, and the non-zero remainder adds one more, so there are 3
                     // chunks.
                     var numberOfChunks = (int) Math.Floor((double) fileSize / chunkSize);
-                    if (fileSize % chunkSize != 0)
+                    if (fileSize % chunkSize != 0 || fileSize == 0)
                     {
                         numberOfChunks++;
                     }
@@ -410,7 +412,7 @@ namespace ContextSDK
                     var currentChunkNumber = 1;
                     var remainingSize = fileStream.Length;
 
-                    while (remainingSize > 0)
+                    while (currentChunkNumber <= numberOfChunks)
                     {
                         var currentChunkSize = chunkSize;
 
@@ -581,7 +583,7 @@ namespace ContextSDK
         private async Task<Guid> RequestAndStoreEncryptedSharedKeyForCommunicationAsync(Guid? communicationGuid)
         {
             // The cache is checked again here, so a key already present never causes a second
-            // request or a duplicate dictionary Add.
+            // request.
             if (communicationGuid != null && DecryptedCryptoKeys.ContainsKey(communicationGuid.Value))
             {
                 return communicationGuid.Value;
@@ -609,9 +611,9 @@ namespace ContextSDK
             // Decrypting the shared symmetrical responseKeyModel using the private Rsa key
             var cryptoKey = DecryptAsymmetrical(responseKeyModel.EncryptedSharedKey);
 
-            // Dictionary.Add throws on a duplicate key. Concurrent requests for the same uncached
-            // communication can both reach this line.
-            DecryptedCryptoKeys.Add(communicationGuid.Value, cryptoKey);
+            // Concurrent requests for the same uncached communication can both reach this line;
+            // both bring the same key, so either may be kept.
+            DecryptedCryptoKeys[communicationGuid.Value] = cryptoKey;
 
             return communicationGuid.Value;
         }
@@ -926,7 +928,7 @@ namespace ContextSDK
 
                     // Each chunk gets its own timeout from configuration, so a slow chunk cancels
                     // only its own request.
-                    var chunkProcessingTimeout = new CancellationTokenSource();
+                    using var chunkProcessingTimeout = new CancellationTokenSource();
                     chunkProcessingTimeout.CancelAfter(
                         TimeSpan.FromSeconds(ContextApiConfiguration.MaxExecutionTimePerChunkInSeconds));
 
@@ -1218,7 +1220,7 @@ namespace ContextSDK
             {
                 await CheckAndHandleRelogin();
                
-                using (var fileStream = System.IO.File.Open(localFilePath, FileMode.Open))
+                using (var fileStream = System.IO.File.Open(localFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // Get filesize and name for file upload model
                     var fileSize = fileStream.Length;
@@ -1795,13 +1797,13 @@ namespace ContextSDK
         /// tries to log in again. That relogin needs _loginModel, so LoginAsync must be called
         /// before any other SDK method.
         /// </summary>
-        private async Task CheckAndHandleRelogin()
+        internal async Task CheckAndHandleRelogin()
         {
             if (DateTime.Now > _loginTokenExpiresAt)
             {
                 // Relogin goes through the public LoginAsync, which stores a fresh expiry. Its
                 // failure surfaces as a ContextServiceException, which the calling method's catch
-                // then wraps again.
+                // passes on as it is.
                 await LoginAsync(_loginModel.UserName, _loginModel.Password);
             }
         }
@@ -1842,9 +1844,11 @@ namespace ContextSDK
                     return new ContextServiceException(
                         apiExceptionModel.Result.ErrorMsg + " --> mehr Informationen [" +
                         string.Join("\n", apiExceptionModel.Result.AdditionalProperties.Values) + "]", e);
-                // Any other exception, including ContextServiceException thrown inside this class,
-                // is wrapped again under the unknown-error message, with the original kept as the
-                // inner exception.
+                // A ContextServiceException thrown inside this class already names its cause.
+                case ContextServiceException serviceException:
+                    return serviceException;
+                // Any other exception is wrapped under the unknown-error message, with the
+                // original kept as the inner exception.
                 default:
                     return new ContextServiceException(Messages.UnknownError, e);
             }
