@@ -26,7 +26,7 @@ namespace ContextSDK.Tests
         }
 
         /// <summary>
-        /// Records what the refresh applies; a message text named in FailOn makes the store throw once.
+        /// Records what the refresh applies; a message text named in FailOn makes the store throw.
         /// </summary>
         private class Store : IActivityPersistence<Entity, Entity, Entity>
         {
@@ -56,11 +56,7 @@ namespace ContextSDK.Tests
             public async Task<Entity> CreateNewMessageAsync(MessageCreatedActivity a, string key)
             {
                 var text = await CryptoUtils.DecryptSmallStringAsync(a.Text, key);
-                if (text == FailOn)
-                {
-                    FailOn = null;
-                    throw new InvalidOperationException("store failed");
-                }
+                if (text == FailOn) throw new InvalidOperationException("store failed");
                 return new Entity { Guid = a.ResourceGuId, Text = text };
             }
 
@@ -74,7 +70,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S8_RefreshAppliesTheFeedSkipsAFailingActivityAndFetchesItAgain()
+        public async Task S8_RefreshAppliesTheFeedSkipsAFailingActivityAndAdvancesTheTimestamp()
         {
             var sender = await _server.LoginAsync(0);
             var recipient = _server.Accounts[1];
@@ -95,11 +91,10 @@ namespace ContextSDK.Tests
             Assert.Equal(2, seen.Count);
             Assert.Contains("joined " + recipient.User, store.Log);
             var last = (await context.GetActivitiesForCommunicationAsync(guid, null)).Max(a => a.TimestampUnix);
-            Assert.NotEqual(last, store.GetLastRefreshTimestamp());
+            Assert.Equal(last, store.GetLastRefreshTimestamp());
 
             await context.RefreshAsync();
-            Assert.Contains("breaks the store", store.Messages);
-            Assert.Equal(last, store.GetLastRefreshTimestamp());
+            Assert.Equal(new[] { "stored" }, store.Messages);
         }
 
         [Fact]

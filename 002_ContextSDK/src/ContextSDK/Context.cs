@@ -45,8 +45,7 @@ namespace ContextSDK
             if (apiActivities == null) throw new ConstraintException(Messages.FetchingActivitiesFailed);
 
             // A failing activity is logged and skipped, so the timestamp stays at the last one
-            // stored before it and the loop moves on to the next.
-            var failed = false;
+            // stored and the loop moves on to the next.
             foreach (var apiActivity in apiActivities.Activities)
                 try
                 {
@@ -58,14 +57,12 @@ namespace ContextSDK
                         await foundActivity.AddActivityDataToDataStoreAsync<TUser, TCommunication, TMessage>(this,
                             _activityPersistence);
                         // Advanced after each stored activity rather than once at the end, so a
-                        // refresh that stops partway resumes from the last activity saved. After a
-                        // failure it stays put, so the next refresh fetches the failed one again.
-                        if (!failed) _activityPersistence.SetLastRefreshTimestamp(foundActivity.Timestamp);
+                        // refresh that stops partway resumes from the last activity saved.
+                        _activityPersistence.SetLastRefreshTimestamp(foundActivity.Timestamp);
                     }
                 }
                 catch (Exception e)
                 {
-                    failed = true;
                     Console.WriteLine(e);
                 }
         }
