@@ -1,5 +1,5 @@
 // Stands in for nothing of Office: it keeps the first commit's interop declarations
-// (001_WelleVo/src/Microsoft, compiled into this assembly) ordinary types. Their [TypeIdentifier]
+// (WelleVo/src/Microsoft, compiled into this assembly) ordinary types. Their [TypeIdentifier]
 // would make the C# compiler treat them as embedded NoPIA copies of a primary interop assembly that
 // does not exist here, and hide them from the add-in. This source type wins over mscorlib's
 // (warning CS0436) and its constructor signatures differ from the real attribute's, so the compiler

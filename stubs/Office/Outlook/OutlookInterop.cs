@@ -1,6 +1,6 @@
 // Stands in for the Outlook object model (Microsoft.Office.Interop.Outlook): the interfaces, enums and
 // event delegates the add-in calls. Attachment, Attachments and the Application event delegates come
-// from 001_WelleVo/src/Microsoft. Members that return a VARIANT in Outlook are `dynamic`, as with
+// from WelleVo/src/Microsoft. Members that return a VARIANT in Outlook are `dynamic`, as with
 // embedded interop types. The in-memory classes behind them are in OfficeStubs (Outlook*.cs).
 using System.Collections;
 
