@@ -36,7 +36,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S1_LoginGivesTheParticipantAndWrongPasswordFails()
+        public async Task LoginGivesTheParticipantAndWrongPasswordFails()
         {
             var api = new ContextApi(_server.Configuration());
             var guid = await api.LoginAsync(_server.Accounts[0].User, _server.Accounts[0].Password);
@@ -49,7 +49,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S1_ExpiredTokenLogsInAgain()
+        public async Task ExpiredTokenLogsInAgain()
         {
             using (var server = new ServerFixture(1))
             {
@@ -64,7 +64,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S2_CommunicationLifecycle()
+        public async Task CommunicationLifecycle()
         {
             var (api, guid) = await NewCommunicationAsync("Secret subject");
             var key = await api.GetOrRequestCryptoKeyAsync(guid);
@@ -100,7 +100,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S3_MessagesAreEncryptedAndCanBeRemoved()
+        public async Task MessagesAreEncryptedAndCanBeRemoved()
         {
             var (api, guid) = await NewCommunicationAsync();
             var first = await api.AddMessageToCommunicationAsync(guid, new CreateMessageModel { Content = "Hello" });
@@ -116,7 +116,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S4_FileIsUploadedInChunksAndDownloadedByAnotherParticipant()
+        public async Task FileIsUploadedInChunksAndDownloadedByAnotherParticipant()
         {
             var (api, guid) = await NewCommunicationAsync();
             api = await _server.LoginAsync(0, chunkSize: 40000);
@@ -161,7 +161,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S5_ParticipantsAreCreatedFoundAndJoined()
+        public async Task ParticipantsAreCreatedFoundAndJoined()
         {
             var api = await _server.LoginAsync(0);
             var name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -194,7 +194,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S5_UpdateWaitsForTheVerificationCode()
+        public async Task UpdateWaitsForTheVerificationCode()
         {
             var api = await _server.LoginAsync(2);
             var me = api.CurrentLoggedInUserId;
@@ -209,7 +209,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S6_NotificationsAndSmsGoToTheOutbox()
+        public async Task NotificationsAndSmsGoToTheOutbox()
         {
             var (api, guid) = await NewCommunicationAsync();
             var other = (await _server.LoginAsync(1)).CurrentLoggedInUserId;
@@ -230,7 +230,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S7_ActivitiesBySinceBeforeIdAndCommunication()
+        public async Task ActivitiesBySinceBeforeIdAndCommunication()
         {
             var (api, guid) = await NewCommunicationAsync();
             var all = await api.GetActivitiesAsync((long?) null);
@@ -252,7 +252,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S9_StatusPasswordStatisticsAndPhone()
+        public async Task StatusPasswordStatisticsAndPhone()
         {
             var api = await _server.LoginAsync(0);
             var status = await api.GetApiStatusAsync();

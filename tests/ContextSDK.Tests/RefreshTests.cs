@@ -70,7 +70,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S8_RefreshAppliesTheFeedSkipsAFailingActivityAndAdvancesTheTimestamp()
+        public async Task RefreshAppliesTheFeedSkipsAFailingActivityAndAdvancesTheTimestamp()
         {
             var sender = await _server.LoginAsync(0);
             var recipient = _server.Accounts[1];
@@ -98,7 +98,7 @@ namespace ContextSDK.Tests
         }
 
         [Fact]
-        public async Task S8_RefreshAfterTheTokenExpiredLogsInAgain()
+        public async Task RefreshAfterTheTokenExpiredLogsInAgain()
         {
             using (var server = new ServerFixture(1))
             {

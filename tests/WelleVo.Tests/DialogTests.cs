@@ -63,7 +63,7 @@ namespace WelleVo.Tests
         private static string UserProperty(ContactItem contact, string name) => contact.UserProperties.Find(name)?.Value;
 
         [Fact]
-        public void W7_SettingsCheckCredentialsAndSave()
+        public void SettingsCheckCredentialsAndSave()
         {
             var setting = OpenModal<Setting>(() => fx.Button("bttSettings").PerformClick());
             var pages = fx.Ui(() => Find<Panel>(setting, "pnlMain").Controls.Cast<Control>().ToList());
@@ -114,7 +114,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public void W8_ContactDialogFindsAContextUserAndStoresIt()
+        public void ContactDialogFindsAContextUserAndStoresIt()
         {
             var contact = NewContact("");
             var region = OpenContact(contact);
@@ -162,7 +162,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public void W8_ContactDialogCreatesAContextUser()
+        public void ContactDialogCreatesAContextUser()
         {
             var contact = NewContact("Erin Example");
             var dialog = OpenModal<Contact>(() => Find<Button>(OpenContact(contact), "bttChangeUser").PerformClick());
@@ -189,7 +189,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public void W9_ContactFormRegionShowsAndRemovesTheContextUser()
+        public void ContactFormRegionShowsAndRemovesTheContextUser()
         {
             var guid = Guid.NewGuid().ToString().ToUpper();
             var contact = NewContact("Bob Member", "BOB.MEMBER", guid);

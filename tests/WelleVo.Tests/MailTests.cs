@@ -40,7 +40,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public void W2_NewSecureMessageFromTheTemplateInAnInspector()
+        public void NewSecureMessageFromTheTemplateInAnInspector()
         {
             fx.Click("bttNewMessage");
 
@@ -60,7 +60,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public async Task W3_SendSecureReachesTheContactAndLeavesACopyInSent()
+        public async Task SendSecureReachesTheContactAndLeavesACopyInSent()
         {
             var bobGuid = await fx.BobContactAsync();
             var path = fx.TempFile("plan.txt", "the plan");
@@ -98,7 +98,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public async Task W4_ReplyToASyncedMailContinuesItsCommunication()
+        public async Task ReplyToASyncedMailContinuesItsCommunication()
         {
             await fx.BobContactAsync();
             var communication = await fx.BobWritesAsync("Question", "Can you answer?");
@@ -131,7 +131,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public void W6_PlainSendOfContextContentAsksAndCancelKeepsItUnsent()
+        public void PlainSendOfContextContentAsksAndCancelKeepsItUnsent()
         {
             var mail = NewSecureMessage("bob@example.test", "Secret", "Not for plain mail");
             fx.Answer = DialogResult.Cancel;
@@ -154,7 +154,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public async Task W3_SendSecureChecksSubjectBccMessageAndLogin()
+        public async Task SendSecureChecksSubjectBccMessageAndLogin()
         {
             await fx.BobContactAsync();
             void Expect(string key, Action<MailItem> change = null, string password = null)

@@ -24,7 +24,7 @@ namespace WelleVo.Tests
             (Delegate)source.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(source);
 
         [Fact]
-        public void W1_StartupPreparesFilesFoldersEventsAndTimer()
+        public void StartupPreparesFilesFoldersEventsAndTimer()
         {
             Assert.Equal(Path.Combine(fx.DataDir, "data", "WelleVo"), GlobalSetting.UserSettingPath);
             foreach (var logo in new[] { "Logo3.png", "Logo7.png", "Logo8.png" })
@@ -45,7 +45,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public async Task W5_SyncTurnsACommunicationIntoOneInboxMailWithItsFile()
+        public async Task SyncTurnsACommunicationIntoOneInboxMailWithItsFile()
         {
             var file = fx.TempFile("report.txt", "quarterly numbers");
             var communication = await fx.BobWritesAsync("Quarterly report", "Please read the report {draft}, Carol <carol@example.test> has it", file);
@@ -82,7 +82,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public async Task W5_SyncStopsWithoutInFolderOrLoginAndSkipsDeletedCommunications()
+        public async Task SyncStopsWithoutInFolderOrLoginAndSkipsDeletedCommunications()
         {
             var pending = await fx.BobWritesAsync("Pending", "Waits for a working sync");
             var deleted = await fx.BobWritesAsync("Deleted", "Never arrives");
@@ -110,7 +110,7 @@ namespace WelleVo.Tests
         }
 
         [Fact]
-        public void W10_AddedStoreGetsInAndSentFoldersInTheSettings()
+        public void AddedStoreGetsInAndSentFoldersInTheSettings()
         {
             fx.Ui(() => fx.App.Session.AddStore(@"C:\Mail\Archive.pst"));
 
