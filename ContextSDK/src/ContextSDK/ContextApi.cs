@@ -51,7 +51,7 @@ namespace ContextSDK
         /// goes with every key request, and the server's reply can only be decrypted by this same
         /// in-memory private key.
         /// </summary>
-        private static readonly RSA Rsa = CryptoUtils.CreatePlatformDependendRSA(2048);
+        private static readonly RSA Rsa = CryptoUtils.CreatePlatformDependendRSA(CryptoUtils.RSA_KEY_SIZE_IN_BITS);
 
         internal Context.Api.Client Client { get; private set; }
 
@@ -1732,9 +1732,9 @@ namespace ContextSDK
             {
                 await CheckAndHandleRelogin();
 
-                var formattedPhoneNumber = new ValidationModel {Sample = phoneNumber};
+                var validationModel = new ValidationModel {Sample = phoneNumber};
 
-                var formatted = Client.ValidatePhoneAsync(formattedPhoneNumber).Result;
+                var formatted = Client.ValidatePhoneAsync(validationModel).Result;
                 return formatted.Result;
             }
             catch (Exception e)

@@ -263,8 +263,8 @@ namespace Context.Api {
         {
             // Listeners are told about the join before the store is touched, so a handler that
             // reads the store at this point will not yet see the participant in the conversation.
-            var me = ContextSDK.Utils.ActivityMapper.Map(this);
-            api.OnParticipantJoined(me);
+            var activity = ContextSDK.Utils.ActivityMapper.Map(this);
+            api.OnParticipantJoined(activity);
             // The joining participant is taken from ResourceGuId, not ParticipantGuId; keep the
             // same field here and in ParticipantLeftActivity so that a join and a later leave
             // refer to the same stored user.
@@ -278,13 +278,13 @@ namespace Context.Api {
                 // AggregateException thrown out of this method before any store change is made.
                 var task = api.Client.GetParticipantAsync(guid);
                 task.Wait();
-                var t = ContextSDK.Utils.ActivityMapper.Map(task.Result);
-                user = activityPersistence.CreateUser(t);
+                var participant = ContextSDK.Utils.ActivityMapper.Map(task.Result);
+                user = activityPersistence.CreateUser(participant);
             }
             // The conversation is looked up by CommunicationGuId and passed on as returned,
             // including when the store has no such conversation.
-            var c = activityPersistence.GetCommunication(CommunicationGuId);
-            activityPersistence.AddUserToCommunication(user, c);
+            var communication = activityPersistence.GetCommunication(CommunicationGuId);
+            activityPersistence.AddUserToCommunication(user, communication);
             return System.Threading.Tasks.Task.CompletedTask;
         }
 

@@ -58,18 +58,18 @@ namespace Context.Api
             {
                 base.Dispose(yInDispose);
                 if (this._parent != null) {
-                    var res = this._parent;
-                    lock (res) {
+                    var parent = this._parent;
+                    lock (parent) {
                         // Clearing _parent inside the lock makes any later Dispose a no-op, so
                         // each section decrements the count only once.
                         this._parent = null;
-                        res._usageCount--;
-                        if (res._usageCount <= 0) {
-                            if (res._shouldBeDisposed == true) {
+                        parent._usageCount--;
+                        if (parent._usageCount <= 0) {
+                            if (parent._shouldBeDisposed == true) {
                                 // The count is now zero, so this call passes the usage check in
                                 // Dispose() and performs the deferred Dispose(true). Monitor locks
-                                // are reentrant, so holding res here does not block it.
-                                res.Dispose();
+                                // are reentrant, so holding parent here does not block it.
+                                parent.Dispose();
                             }
                         }
                     }

@@ -39,7 +39,7 @@ namespace ContextSDK.Crypto
         public virtual async Task<string> EncryptSmallStringAsync(string plainText, string sharedKey)
         {
             // This limit counts characters, not UTF-8 bytes, which can be several times larger.
-            if (plainText.Length > 80000) throw new ArgumentException(Messages.CryptoMethodOnlyForSmallStrings);
+            if (plainText.Length > CryptoUtils.LIMIT_SMALL_STRINGS) throw new ArgumentException(Messages.CryptoMethodOnlyForSmallStrings);
             using (var inputStream = new MemoryStream(Encoding.UTF8.GetBytes(plainText)))
             {
                 using (var encryptionStream = new MemoryStream())
@@ -53,7 +53,7 @@ namespace ContextSDK.Crypto
         }
         public virtual async Task<string> DecryptSmallStringAsync(string encryptedText, string sharedKey)
         {
-            if (encryptedText.Length > 80000) throw new ArgumentException(Messages.CryptoMethodOnlyForSmallStrings);
+            if (encryptedText.Length > CryptoUtils.LIMIT_SMALL_STRINGS) throw new ArgumentException(Messages.CryptoMethodOnlyForSmallStrings);
             var inputBytes = Convert.FromBase64String(encryptedText);
             using (var encryptionStream = new MemoryStream(inputBytes))
             {
@@ -71,7 +71,7 @@ namespace ContextSDK.Crypto
         /// </summary>
         public virtual async Task CreateEncryptionStreamAsync([NotNull] Stream data, [NotNull] string sharedKey, [NotNull] Stream output)
         {
-            var saltBytes = new byte[16];
+            var saltBytes = new byte[CryptoUtils.RSA_SALT_LENGTH];
             using (var rng = RandomNumberGenerator.Create())
             {
                 rng.GetBytes(saltBytes);
@@ -80,7 +80,7 @@ namespace ContextSDK.Crypto
             // PBKDF2 with HMAC-SHA256, 10000 iterations and a 16-byte result. Decryption derives
             // the key with identical settings, so any change here makes existing ciphertext
             // unreadable.
-            var derivedKey = KeyDerivation.Pbkdf2(sharedKey, saltBytes, KeyDerivationPrf.HMACSHA256, 10000, 16);
+            var derivedKey = KeyDerivation.Pbkdf2(sharedKey, saltBytes, KeyDerivationPrf.HMACSHA256, CryptoUtils.RSA_ITERATIONS, CryptoUtils.SYMMETRICAL_KEY_LENGTH_BYTES);
 
             using (var aesCipher = Aes.Create())
             {
@@ -110,13 +110,13 @@ namespace ContextSDK.Crypto
         {
             // A read may return fewer bytes than asked for, so each header field is read until it
             // is full or the stream ends.
-            var ivBytes = new byte[16];
+            var ivBytes = new byte[CryptoUtils.RSA_IV_LENGTH];
             for (int read = 0, n; read < ivBytes.Length &&
                  (n = await encryptedData.ReadAsync(ivBytes, read, ivBytes.Length - read)) > 0;) read += n;
-            var saltBytes = new byte[16];
+            var saltBytes = new byte[CryptoUtils.RSA_SALT_LENGTH];
             for (int read = 0, n; read < saltBytes.Length &&
                  (n = await encryptedData.ReadAsync(saltBytes, read, saltBytes.Length - read)) > 0;) read += n;
-            var derivedKey = KeyDerivation.Pbkdf2(sharedKey, saltBytes, KeyDerivationPrf.HMACSHA256, 10000, 16);
+            var derivedKey = KeyDerivation.Pbkdf2(sharedKey, saltBytes, KeyDerivationPrf.HMACSHA256, CryptoUtils.RSA_ITERATIONS, CryptoUtils.SYMMETRICAL_KEY_LENGTH_BYTES);
 
             using (var aesCipher = Aes.Create())
             {

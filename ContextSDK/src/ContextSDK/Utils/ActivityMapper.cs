@@ -193,33 +193,33 @@ namespace ContextSDK.Utils
         /// Copies the participant field by field. Language, Country and Role go through ModelMapper
         /// because their types differ between service and library.
         /// </summary>
-        internal static Model.ParticipantModel Map(Context.Api.ResponseParticipantModel activity)
+        internal static Model.ParticipantModel Map(Context.Api.ResponseParticipantModel participant)
         {
             return new Model.ParticipantModel
             {
-                ParticipantGuId = activity.ParticipantGuId,
-                Username = activity.Username,
-                Salutation = activity.Salutation,
-                PreTitle = activity.PreTitle,
-                Firstname = activity.Firstname,
-                Lastname = activity.Lastname,
-                PostTitle = activity.PostTitle,
-                DisplayName = activity.DisplayName,
-                Initials = activity.Initials,
-                Email = activity.Email,
-                MobilePhone = activity.MobilePhone,
-                Street = activity.Street,
-                Zipcode = activity.Zipcode,
-                Location = activity.Location,
-                VatId = activity.VatId,
-                ContactName = activity.ContactName,
-                Language = ModelMapper.Map(activity.Language),
-                Country = ModelMapper.Map(activity.Country),
-                Role = ModelMapper.Map(activity.Role),
-                LegalEntity = activity.LegalEntity,
-                CreatedTsp = activity.CreatedTsp,
-                ChangedTsp = activity.ChangedTsp,
-                MailSignature = activity.MailSignature
+                ParticipantGuId = participant.ParticipantGuId,
+                Username = participant.Username,
+                Salutation = participant.Salutation,
+                PreTitle = participant.PreTitle,
+                Firstname = participant.Firstname,
+                Lastname = participant.Lastname,
+                PostTitle = participant.PostTitle,
+                DisplayName = participant.DisplayName,
+                Initials = participant.Initials,
+                Email = participant.Email,
+                MobilePhone = participant.MobilePhone,
+                Street = participant.Street,
+                Zipcode = participant.Zipcode,
+                Location = participant.Location,
+                VatId = participant.VatId,
+                ContactName = participant.ContactName,
+                Language = ModelMapper.Map(participant.Language),
+                Country = ModelMapper.Map(participant.Country),
+                Role = ModelMapper.Map(participant.Role),
+                LegalEntity = participant.LegalEntity,
+                CreatedTsp = participant.CreatedTsp,
+                ChangedTsp = participant.ChangedTsp,
+                MailSignature = participant.MailSignature
             };
         }
 
@@ -228,27 +228,27 @@ namespace ContextSDK.Utils
         /// become TitlePrepended and TitleFollowed. MobilePhone and Role are not carried, so
         /// changes to them are not sent by this mapping.
         /// </summary>
-        internal static Context.Api.ParticipantUpdateModel Map(Model.ParticipantUpdateModel activity)
+        internal static Context.Api.ParticipantUpdateModel Map(Model.ParticipantUpdateModel model)
         {
             return new Context.Api.ParticipantUpdateModel
             {
-                Salutation = activity.Salutation,
-                TitlePrepended = activity.PreTitle,
-                Firstname = activity.Firstname,
-                Lastname = activity.Lastname,
-                TitleFollowed = activity.PostTitle,
-                DisplayName = activity.DisplayName,
-                Initials = activity.Initials,
-                Email = activity.Email,
-                Street = activity.Street,
-                Zipcode = activity.Zipcode,
-                Location = activity.Location,
-                VatId = activity.VatId,
-                ContactName = activity.ContactName,
-                Language = ModelMapper.Map(activity.Language),
-                Country = ModelMapper.Map(activity.Country),
-                LegalEntity = activity.LegalEntity,
-                MailSignature = activity.MailSignature
+                Salutation = model.Salutation,
+                TitlePrepended = model.PreTitle,
+                Firstname = model.Firstname,
+                Lastname = model.Lastname,
+                TitleFollowed = model.PostTitle,
+                DisplayName = model.DisplayName,
+                Initials = model.Initials,
+                Email = model.Email,
+                Street = model.Street,
+                Zipcode = model.Zipcode,
+                Location = model.Location,
+                VatId = model.VatId,
+                ContactName = model.ContactName,
+                Language = ModelMapper.Map(model.Language),
+                Country = ModelMapper.Map(model.Country),
+                LegalEntity = model.LegalEntity,
+                MailSignature = model.MailSignature
             };
         }
 

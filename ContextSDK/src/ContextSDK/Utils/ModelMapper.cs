@@ -118,16 +118,16 @@ namespace ContextSDK.Utils
         /// <summary>
         /// Only the TPL001 and TPL002 templates are mapped; any other value throws.
         /// </summary>
-        internal static NotificationMailModelMailTemplateTyp Map(this EmailNotificationTemplateType notificationLinkType)
+        internal static NotificationMailModelMailTemplateTyp Map(this EmailNotificationTemplateType type)
         {
-            switch (notificationLinkType)
+            switch (type)
             {
                 case EmailNotificationTemplateType.TPL001:
                     return NotificationMailModelMailTemplateTyp.TPL001;
                 case EmailNotificationTemplateType.TPL002:
                     return NotificationMailModelMailTemplateTyp.TPL002;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(notificationLinkType), notificationLinkType, null);
+                    throw new ArgumentOutOfRangeException(nameof(type), type, null);
             }
 
         }
@@ -511,19 +511,19 @@ namespace ContextSDK.Utils
             }
         }
 
-        internal static ParticipantLanguage? Map(ResponseParticipantModelLanguage? notificationLinkType)
+        internal static ParticipantLanguage? Map(ResponseParticipantModelLanguage? type)
         {
-            if (!notificationLinkType.HasValue)
+            if (!type.HasValue)
                 return null;
 
-            switch (notificationLinkType.Value)
+            switch (type.Value)
             {
                 case ResponseParticipantModelLanguage.DE:
                     return ParticipantLanguage.DE;
                 case ResponseParticipantModelLanguage.EN:
                     return ParticipantLanguage.EN;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(notificationLinkType), notificationLinkType, null);
+                    throw new ArgumentOutOfRangeException(nameof(type), type, null);
             }
         }
 
