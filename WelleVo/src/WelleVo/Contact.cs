@@ -331,8 +331,7 @@ namespace WelleVo
                     parts = await context.FindParticipantAsync(Username, null, null);
                     if (parts.Result == FindParticipantResultType.UniqueHit)
                     {
-                        ParticipantModel part = await context.GetParticipantAsync(parts.ParticipantGuId);
-                        return part;
+                        return await context.GetParticipantAsync(parts.ParticipantGuId);
                     }
 
                     if (parts.Result == FindParticipantResultType.MultipleHits)
@@ -358,8 +357,7 @@ namespace WelleVo
 
                     if (parts.Result == FindParticipantResultType.UniqueHit)
                     {
-                        ParticipantModel part = await context.GetParticipantAsync(parts.ParticipantGuId);
-                        return part;
+                        return await context.GetParticipantAsync(parts.ParticipantGuId);
                     }
 
                     if (parts.Result == FindParticipantResultType.NotFound)

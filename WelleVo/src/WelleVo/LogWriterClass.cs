@@ -7,7 +7,7 @@ namespace WelleVo
 {
     public static class LogWriterClass
     {
-        private static string m_exePath = "";
+        private static string m_logFolder = "";
 
         /// <summary>
         /// Log a Message and StackTrace with DateTime
@@ -18,10 +18,10 @@ namespace WelleVo
             // Normal logging is optional, unlike LogError, which always writes.
             if (!Properties.Settings.Default.Log)
             { return; }
-            m_exePath = GlobalSetting.UserSettingPath;
+            m_logFolder = GlobalSetting.UserSettingPath;
             // The path is rebuilt on every call, so changes to UserSettingPath apply at once; an
             // empty UserSettingPath gives a root-relative "\log.txt".
-            string path = m_exePath + "\\log.txt";
+            string path = m_logFolder + "\\log.txt";
             try
             {
                 if (!File.Exists(path))
@@ -53,8 +53,8 @@ namespace WelleVo
         /// <param name="logMessage"></param>
         public static void LogError(string logMessage)
         {
-            m_exePath = GlobalSetting.UserSettingPath;
-            string path = m_exePath + "\\error.txt";
+            m_logFolder = GlobalSetting.UserSettingPath;
+            string path = m_logFolder + "\\error.txt";
             try
             {
                 if (!File.Exists(path))
@@ -88,22 +88,20 @@ namespace WelleVo
 
         public static void ShowLog()
         {
-            m_exePath = GlobalSetting.UserSettingPath;
-            string path = m_exePath + "\\log.txt";
+            m_logFolder = GlobalSetting.UserSettingPath;
+            string path = m_logFolder + "\\log.txt";
             // Only the file's existence is checked; an empty file still opens.
             if (File.Exists(path) == false)
             {
                 MessageBox.Show("Logfile empty or missing");
                 return;
             }
-            string strCmdText;
-            strCmdText = path;
             var process = new Process
             {
                 StartInfo = new ProcessStartInfo
                 {
                     UseShellExecute = true,
-                    FileName = strCmdText
+                    FileName = path
                 }
             };
 
@@ -115,21 +113,19 @@ namespace WelleVo
 
         public static void ShowErrorLog()
         {
-            m_exePath = GlobalSetting.UserSettingPath;
-            string path = m_exePath + "\\error.txt";
+            m_logFolder = GlobalSetting.UserSettingPath;
+            string path = m_logFolder + "\\error.txt";
             if (File.Exists(path) == false)
             {
                 MessageBox.Show("Logfile empty or missing");
                 return;
             }
-            string strCmdText;
-            strCmdText = path;
             var process = new Process
             {
                 StartInfo = new ProcessStartInfo
                 {
                     UseShellExecute = true,
-                    FileName = strCmdText
+                    FileName = path
                 }
             };
 

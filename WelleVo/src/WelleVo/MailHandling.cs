@@ -222,7 +222,7 @@ namespace WelleVo
                 var strgComGuid = secureMessagesDiv.GetDataAttribute("comguid").Value.ToString();
                 if (strgComGuid.Length > 0)
                 {
-                    LogWriterClass.LogWrite("OldComGUID " + strgComGuid.ToString());
+                    LogWriterClass.LogWrite("OldComGUID " + strgComGuid);
 
                     communicationGuid = new Guid(strgComGuid);
 
@@ -341,8 +341,7 @@ namespace WelleVo
                     InvitationsAllowed = CommunicationInvitationRole.All
                 };
 
-                var comresult = await context.CreateCommunicationAsync(createComModel);
-                communicationGuid = comresult;
+                communicationGuid = await context.CreateCommunicationAsync(createComModel);
             }
 
             LogWriterClass.LogWrite("GetActivity");
@@ -824,25 +823,24 @@ namespace WelleVo
         private static bool SearchMail(Folder folder, string ComGuid, string LastMsgGUID)
         {
             LogWriterClass.LogWrite("SearchMail");
-            var folderIN = folder;
-            if (folderIN == null) return false;
+            if (folder == null) return false;
 
-            var folderIN_Items = folderIN.Items;
+            var folderItems = folder.Items;
             var itemCollection = string.Empty;
 
             var Filter = "@SQL=" + "\"" + GlobalSetting.PropContextCommGUID + "/0000001f\"" + " = '" + ComGuid + "'";
             Filter += " AND " + "\"" + GlobalSetting.PropContextMsgGUID + "/0000001f\"" + " = '" + LastMsgGUID +
                       "'";
 
-            var o = folderIN_Items.Find(Filter);
+            var o = folderItems.Find(Filter);
             if (o != null)
             {
-                ReleaseComObjects(folderIN_Items, o);
+                ReleaseComObjects(folderItems, o);
                 return true;
             }
 
             LogWriterClass.LogWrite("SearchMailfertig");
-            ReleaseComObjects(folderIN_Items, o);
+            ReleaseComObjects(folderItems, o);
             return false;
         }
 

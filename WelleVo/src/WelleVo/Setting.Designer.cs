@@ -129,7 +129,7 @@ namespace WelleVo
             this.KeyPreview = true;
             this.Name = "Setting";
             this.ShowIcon = false;
-            this.Load += new System.EventHandler(this.TransferSetting_Load);
+            this.Load += new System.EventHandler(this.Setting_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Setting_KeyDown);
             this.ResumeLayout(false);
             this.PerformLayout();

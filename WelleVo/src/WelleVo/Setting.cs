@@ -36,7 +36,7 @@ namespace WelleVo
             InitializeComponent();
         }
 
-        private void TransferSetting_Load(object sender, EventArgs e)
+        private void Setting_Load(object sender, EventArgs e)
         {
 
             //Einstellungen 
@@ -333,7 +333,7 @@ namespace WelleVo
                 MessageBox.Show(strinfo.ToString(), "Folder Information",
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                ((NameSpace)Globals.ThisAddIn.Application.Session).GetFolderFromID(folder.EntryID, folder.StoreID).Display(); 
+                Globals.ThisAddIn.Application.Session.GetFolderFromID(folder.EntryID, folder.StoreID).Display(); 
                 
             }
         }

@@ -52,10 +52,10 @@ namespace WelleVo
             string shouldInboxName = "";
             string shouldSentboxName = "";
             Outlook.Folder inbox = (Outlook.Folder)Application.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox);
-            Outlook.Folder outBox = (Outlook.Folder)Application.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderSentMail);
+            Outlook.Folder sentBox = (Outlook.Folder)Application.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderSentMail);
 
             shouldInboxName = inbox.Name;
-            shouldSentboxName = outBox.Name;
+            shouldSentboxName = sentBox.Name;
 
             Outlook.Folder inboxFolder = null;
             Outlook.Folder sentFolder = null;
@@ -190,8 +190,7 @@ namespace WelleVo
                     }
                     if (contextDiv.GetDataAttribute("comsenderaddress") != null)
                     {
-                        string senderaddressString = contextDiv.GetDataAttribute("comsenderaddress").Value.ToString();
-                        OldSenderAddress = senderaddressString;
+                        OldSenderAddress = contextDiv.GetDataAttribute("comsenderaddress").Value.ToString();
                     }
                 }
 
@@ -350,7 +349,7 @@ namespace WelleVo
         }
 
 
-        public static bool AcceptAllCertifications(object sender, X509Certificate certification, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
+        public static bool AcceptValidCertificates(object sender, X509Certificate certification, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
         {
             return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
         }
@@ -382,7 +381,7 @@ namespace WelleVo
             };
             Application.Inspectors.NewInspector += (Inspector Inspector) => ((InspectorEvents_10_Event)Inspector).Activate += ThisAddIn_Activate;
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
-            System.Net.ServicePointManager.ServerCertificateValidationCallback += AcceptAllCertifications;
+            System.Net.ServicePointManager.ServerCertificateValidationCallback += AcceptValidCertificates;
 
             tmrSync.Tick += TmrSync_Tick;
             if (Properties.Settings.Default.EnableSync)
